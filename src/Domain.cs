@@ -1,0 +1,57 @@
+using System;
+using System.Windows.Forms;
+namespace BulkDomainWhois
+{
+    public partial class Domain
+    {
+        public string Zone
+        {
+            get
+            {
+                if (string.IsNullOrEmpty(this.zone))
+                {
+                    // An empty zone is not kept as a cached value, so it is worked out again on
+                    // each read.
+                    this.zone = this.GetZone();
+                }
+                if (this.zone != null)
+                {
+                    return this.zone;
+                }
+                throw new Exception("Can't get domain zone for - " + this.DomainName);
+            }
+        }
+        public string DomainName
+        {
+            set
+            {
+                this.domainName = value.ToLower();
+                // Reading Zone here works out the zone as soon as the name is set, so a name with
+                // no zone throws at assignment instead of at first use.
+                string zone = this.Zone;
+            }
+            get
+            {
+                return this.domainName;
+            }
+        }
+        protected string GetZone()
+        {
+            string result = null;
+            try
+            {
+                result = this.GetZoneFromDomainName(this.DomainName);
+            }
+            catch (Exception ex)
+            {
+                // Any failure is shown to the user and becomes null, which makes Zone throw.
+                MessageBox.Show(ex.Message);
+                result = null;
+            }
+            return result;
+        }
+        public DataGridViewRow Row;
+        protected string zone;
+        protected string domainName;
+    }
+}
