@@ -575,16 +575,19 @@ namespace BulkDomainWhois
 				MessageBoxButtons.YesNo, MessageBoxIcon.Question)==DialogResult.No)
 				return;
 			// Removing the last server also removes its zone, keeping the rule that every group
-			// holds at least one item. The group is removed while the item is still selected, then
-			// the item goes.
+			// holds at least one item. The item goes first, then its group: Mono's list view fails
+			// to lay out an item whose group is gone.
+			ListViewGroup emptied = null;
 			if(listViewServers.SelectedItems[0].Group.Items.Count == 1)
 			{
 				if(MessageBox.Show("This is last server in " + listViewServers.SelectedItems[0].Group.Name + " zone. Removing last server will remove this zone.", "Warning",
 						MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
 							return;
-				listViewServers.Groups.Remove(listViewServers.SelectedItems[0].Group);
+				emptied = listViewServers.SelectedItems[0].Group;
 			}
 			listViewServers.Items.Remove(listViewServers.SelectedItems[0]);
+			if(emptied != null)
+				listViewServers.Groups.Remove(emptied);
 		}
 
 		private void OnEditServerClick(object sender, EventArgs e)
@@ -698,6 +701,7 @@ namespace BulkDomainWhois
 			// The parsers file is overwritten in place, then the dictionary is reloaded from it.
 			System.IO.File.Copy(openFileDialogParsers.FileName, Globals.GetAppPath() + "\\parsers.bdwp", true);
 			parserDic =  Parser.LoadParsers();
+			dlgServerEditor.dlgTestParser.parserDic = parserDic;
 			MessageBox.Show("Parsers file has been imported.");
 		}
 	}

@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 namespace BulkDomainWhois
 {
@@ -40,7 +41,7 @@ namespace BulkDomainWhois
             string result = null;
             try
             {
-                result = this.GetZoneFromDomainName(this.DomainName);
+                result = GetZoneFromDomainName(this.DomainName);
             }
             catch (Exception ex)
             {
@@ -49,6 +50,14 @@ namespace BulkDomainWhois
                 result = null;
             }
             return result;
+        }
+        /// <summary>
+        /// The zone at the end of a name, by the rule of Form1.GetZone: "shop.example.co.uk"
+        /// gives "co.uk", "example.com" gives "com", and "" when nothing matches.
+        /// </summary>
+        public static string GetZoneFromDomainName(string domainName)
+        {
+            return Regex.Match(domainName, "\\.([a-z]{2,4}\\.[a-z]{2,4}|[a-z]{2,4})$", RegexOptions.IgnoreCase).Groups[1].Value;
         }
         public DataGridViewRow Row;
         protected string zone;

@@ -672,6 +672,7 @@ namespace BulkDomainWhois
             this.toolStripMenuItem1.Name = "toolStripMenuItem1";
             this.toolStripMenuItem1.Size = new Size(113, 22);
             this.toolStripMenuItem1.Text = "Save";
+            this.toolStripMenuItem1.Click += new EventHandler(this.OnSave);
             this.saveAsToolStripMenuItem.Image = (Image)componentResourceManager.GetObject("saveAsToolStripMenuItem.Image");
             this.saveAsToolStripMenuItem.Name = "saveAsToolStripMenuItem";
             this.saveAsToolStripMenuItem.Size = new Size(113, 22);
@@ -1309,6 +1310,92 @@ namespace BulkDomainWhois
         }
 
         /// <summary>
+        /// Reads a project that SaveFile wrote. Each row goes through AddDomain, its status,
+        /// whois server and dates come back into cells 1-5, and days left and age are worked out
+        /// again. A file without the "bwp" tag is refused and adds nothing.
+        /// </summary>
+        public void OpenFile(string path)
+        {
+            BinaryReader binaryReader = null;
+
+            try
+            {
+                binaryReader = new BinaryReader(new FileStream(path, FileMode.Open, FileAccess.Read));
+                if (binaryReader.ReadString() != "bwp")
+                {
+                    MessageBox.Show("Wrong project file!", Globals.AppName);
+                    return;
+                }
+
+                binaryReader.ReadInt64();
+                int count = binaryReader.ReadInt32();
+                for (int i = 0; i < count; i++)
+                {
+                    string[] cells = new string[6];
+                    for (int j = 0; j < 6; j++)
+                    {
+                        cells[j] = binaryReader.ReadString();
+                    }
+
+                    int index = this.AddDomain(cells[0]);
+                    if (index >= 0)
+                    {
+                        this.ShowResults(this.dataGridView.Rows[index], cells[1] == "" ? null : cells[1], cells[2] == "" ? null : cells[2], ReadDate(cells[3]), ReadDate(cells[4]), ReadDate(cells[5]));
+                    }
+                }
+
+                this.fileName = path;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+            finally
+            {
+                if (binaryReader != null)
+                {
+                    binaryReader.Close();
+                }
+            }
+
+            this.bChanged = false;
+            this.CheckDataGridDomains();
+        }
+
+        /// <summary>
+        /// A date as SaveFile wrote it, or null for an empty cell.
+        /// </summary>
+        private static DateTime? ReadDate(string text)
+        {
+            return text == "" ? (DateTime?)null : DateTime.Parse(text);
+        }
+
+        /// <summary>
+        /// Writes what the parser reads from a whois reply into the domain's row.
+        /// </summary>
+        public void ProcessResults(Domain domain, string result, Parser parser)
+        {
+            domain.Row.Cells[1].Style.ForeColor = Color.Empty;
+            this.ShowResults(domain.Row, parser.GetStatus(result), parser.GetWhoisServer(result), parser.GetCreationDate(result), parser.GetExpirationDate(result), parser.GetUpdatedDate(result));
+        }
+
+        /// <summary>
+        /// Fills cells 1-7 of a row: dates as DateTime, days left and age as int, and null where
+        /// a date is missing. The potential-expired filter becomes usable.
+        /// </summary>
+        private void ShowResults(DataGridViewRow row, string status, string server, DateTime? creation, DateTime? expiration, DateTime? updated)
+        {
+            row.Cells[1].Value = status;
+            row.Cells[2].Value = server;
+            row.Cells[3].Value = creation;
+            row.Cells[4].Value = expiration;
+            row.Cells[5].Value = updated;
+            row.Cells[6].Value = expiration.HasValue ? (object)this.CalculateDaysLeft(expiration.Value) : null;
+            row.Cells[7].Value = creation.HasValue ? (object)this.CalculateAge(creation.Value) : null;
+            this.checkBoxPotentialExpired.Enabled = true;
+        }
+
+        /// <summary>
         /// Shows the progress dialog without blocking. The caller must call CloseProgressWindow
         /// when done.
         /// </summary>
@@ -1347,6 +1434,7 @@ namespace BulkDomainWhois
             {
                 int num = this.iExcludedDomainCount;
                 this.dlgUnsupportedZones.labelDomainCount.Text = num.ToString();
+                this.dlgUnsupportedZones.textBoxZoneList.Text = "";
                 stringEnumerator = this.colUnsupportedZones.GetEnumerator();
 
                 while (stringEnumerator.MoveNext())
@@ -1642,6 +1730,7 @@ namespace BulkDomainWhois
             if (Form1.workinThreadCount == 0)
             {
                 this.WorkDone();
+                return;
             }
 
             int count = Form1.workinThreadCount;
@@ -2422,8 +2511,22 @@ namespace BulkDomainWhois
             }
         }
 
+        /// <summary>
+        /// Mono's grid raises no UserDeletingRow, so a name whose row has left the grid is
+        /// removed from mainDic here.
+        /// </summary>
         private void OnRowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
+            foreach (Dictionary<string, Domain> zone in this.mainDic.Values)
+            {
+                foreach (Domain domain in new List<Domain>(zone.Values))
+                {
+                    if (domain.Row != null && domain.Row.DataGridView == null)
+                    {
+                        this.RemoveDomain(domain.DomainName);
+                    }
+                }
+            }
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 
@@ -125,6 +126,78 @@ namespace BulkDomainWhois
 
 			return parsers;
 		}
+
+		#region Read a whois reply
+
+		/// <summary>Status of a whois reply: "Reserved", "Available", "Registered", or
+		/// "Not recognized" when none of them fits.</summary>
+		public string GetStatus(string result)
+		{
+			if (IsReserved(result))
+				return "Reserved";
+			if (IsAvailable(result))
+				return "Available";
+			if (IsRegistered(result))
+				return "Registered";
+			return "Not recognized";
+		}
+
+		public bool IsAvailable(string result)
+		{
+			return rAvailable != null && rAvailable.IsMatch(result);
+		}
+
+		public bool IsRegistered(string result)
+		{
+			return rRegistrated != null && rRegistrated.IsMatch(result);
+		}
+
+		/// <summary>The whois server named in the reply, or null.</summary>
+		public string GetWhoisServer(string result)
+		{
+			return GetGroup(rWhoisServer, iWhoisServerGroup, result);
+		}
+
+		public DateTime? GetCreationDate(string result)
+		{
+			return GetDate(rCreationDate, iCreationDateGroup, fCreationDate, result);
+		}
+
+		public DateTime? GetUpdatedDate(string result)
+		{
+			return GetDate(rUpdatedDate, iUpdatedDateGroup, fUpdatedDate, result);
+		}
+
+		public DateTime? GetExpirationDate(string result)
+		{
+			return GetDate(rExpirationDate, iExpirationDateGroup, fExpirationDate, result);
+		}
+
+		/// <summary>The pattern's group in the reply, or null when the pattern is absent or does
+		/// not match.</summary>
+		private static string GetGroup(Regex regex, int group, string result)
+		{
+			if (regex == null)
+				return null;
+			Match match = regex.Match(result);
+			return match.Success ? match.Groups[group].Value.Trim() : null;
+		}
+
+		/// <summary>The date in the pattern's group, read with the stored format when there is
+		/// one, else by a plain parse; null when there is none or it does not read.</summary>
+		private static DateTime? GetDate(Regex regex, int group, string format, string result)
+		{
+			string text = GetGroup(regex, group, result);
+			DateTime date;
+			if (text == null)
+				return null;
+			if (format != null
+				? DateTime.TryParseExact(text, format, CultureInfo.InvariantCulture, DateTimeStyles.None, out date)
+				: DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
+				return date;
+			return null;
+		}
+		#endregion // Read a whois reply
 
 		#region Identify the reserved names
 

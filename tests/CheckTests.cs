@@ -1,0 +1,133 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace BulkDomainWhois.Tests
+{
+	/// <summary>The stand-in whois server of stubs/, on port 43 of this machine.</summary>
+	public sealed class WhoisStandIn : IDisposable
+	{
+		private readonly Process process;
+
+		public WhoisStandIn()
+		{
+			process = Process.Start(new ProcessStartInfo("python3", "whois_server.py whois_data.txt") { UseShellExecute = false });
+			for (int i = 0; i < 100; i++)
+			{
+				try
+				{
+					new TcpClient("127.0.0.1", 43).Close();
+					return;
+				}
+				catch (SocketException)
+				{
+					Thread.Sleep(100);
+				}
+			}
+		}
+
+		public void Dispose()
+		{
+			if (!process.HasExited)
+				process.Kill();
+		}
+	}
+
+	[Collection("Program")]
+	public class CheckTests : IClassFixture<WhoisStandIn>
+	{
+		/// <summary>A main window whose zone com is served by the stand-in.</summary>
+		private static Form1 PointedAtStandIn()
+		{
+			Form1 form = new Form1();
+			Ui.Get<DlgServers>(form, "dlgServers").listViewServers.Groups["com"].Items[0].Text = "localhost";
+			return form;
+		}
+
+		/// <summary>Waits, pumping the window's messages, until the run is over.</summary>
+		private static void WaitForRun(Form1 form)
+		{
+			ToolStripButton start = Ui.Get<ToolStripButton>(form, "toolStripButtonStart");
+			Stopwatch watch = Stopwatch.StartNew();
+			do
+			{
+				Application.DoEvents();
+				Thread.Sleep(20);
+				Assert.True(watch.Elapsed.TotalSeconds < 30, "the run did not end");
+			}
+			while (start.Text != "Start" || Form1.workinThreadCount != 0 || form.mainDic["com"].Values.Any(d => d.Row.Cells[1].Value == null));
+		}
+
+		[Fact]
+		public void StartChecksEachNameAndFillsItsRow()
+		{
+			Form1 form = PointedAtStandIn();
+			form.AddDomain("taken.com");
+			form.AddDomain("free-name.com");
+
+			Ui.Call(form, "OnStartClick");
+			WaitForRun(form);
+
+			DataGridViewCellCollection taken = form.mainDic["com"]["taken.com"].Row.Cells;
+			Assert.Equal("Registered", taken[1].Value);
+			Assert.Equal("whois.registrar.example", taken[2].Value);
+			Assert.Equal(new DateTime(2001, 5, 20), taken[3].Value);
+			Assert.Equal(new DateTime(2030, 5, 20), taken[4].Value);
+			Assert.Equal(new DateTime(2024, 1, 10), taken[5].Value);
+			Assert.Equal(form.CalculateDaysLeft(new DateTime(2030, 5, 20)), taken[6].Value);
+			Assert.Equal(form.CalculateAge(new DateTime(2001, 5, 20)), taken[7].Value);
+			Assert.Equal("Available", form.mainDic["com"]["free-name.com"].Row.Cells[1].Value);
+			Assert.Equal("Done", Ui.Get<ToolStripStatusLabel>(form, "toolStripStatusLabel").Text);
+		}
+
+		[Fact]
+		public void AZonePauseFromSettingsChecksItsNamesOneAtATime()
+		{
+			Form1 form = PointedAtStandIn();
+			form.AddDomain("taken.com");
+			form.AddDomain("free-name.com");
+			Settings settings = Ui.Get<Settings>(form, "dlgSettings");
+			Ui.Run(() => Ui.Call(form, "OnSettingsClick"), dialog =>
+			{
+				foreach (string zone in new[] { ".COM", "net" })
+				{
+					Ui.Get<TextBox>(dialog, "textBoxZone").Text = zone;
+					Ui.Get<NumericUpDown>(dialog, "numericUpDownTimeOut").Value = 1;
+					Ui.Click(dialog, "buttonAddZone");
+				}
+				ListBox zones = Ui.Get<ListBox>(dialog, "listBoxZones");
+				zones.SelectedIndex = 1;
+				Ui.Click(dialog, "buttonRemoveZone");
+				Assert.Equal(new object[] { "com - 1 s" }, zones.Items.Cast<object>());
+				dialog.DialogResult = DialogResult.OK;
+			});
+			Assert.Equal(1, (int)settings.dictTimeOutZones["com"]);
+
+			Stopwatch watch = Stopwatch.StartNew();
+			Ui.Call(form, "OnStartClick");
+			WaitForRun(form);
+
+			Assert.True(watch.Elapsed.TotalSeconds >= 1);
+			Assert.Equal("Registered", form.mainDic["com"]["taken.com"].Row.Cells[1].Value);
+			Assert.Equal("Available", form.mainDic["com"]["free-name.com"].Row.Cells[1].Value);
+		}
+
+		[Fact]
+		public void AnUnregisteredCopyChecksNoRowPastIndexTwenty()
+		{
+			Form1 form = PointedAtStandIn();
+			for (int i = 0; i < 22; i++)
+				form.AddDomain("name" + i + ".com");
+
+			Ui.Run(() => Ui.Call(form, "OnStartClick"), Ui.Answer(DialogResult.No));
+			WaitForRun(form);
+
+			Assert.Equal("Available", form.mainDic["com"]["name20.com"].Row.Cells[1].Value);
+			Assert.Equal("Demo version limited", form.mainDic["com"]["name21.com"].Row.Cells[1].Value);
+		}
+	}
+}
