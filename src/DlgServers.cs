@@ -659,7 +659,7 @@ namespace BulkDomainWhois
 			}
 			// Restoring the live file onto itself would delete it before the copy, so that case is
 			// refused.
-			if(openFileDialog.FileName.ToLower() == (Globals.GetAppPath() + "\\servers.bdws").ToLower())
+			if(openFileDialog.FileName.ToLower() == System.IO.Path.Combine(Globals.GetAppPath(), "servers.bdws").ToLower())
 			{
 				MessageBox.Show("It's the same file");
 				return;
@@ -693,7 +693,7 @@ namespace BulkDomainWhois
 				return;
 			}
 			// Copying the live parsers file onto itself is refused.
-			if(openFileDialogParsers.FileName.ToLower() == (Globals.GetAppPath() + "\\parsers.bdwp").ToLower())
+			if(openFileDialogParsers.FileName.ToLower() == System.IO.Path.Combine(Globals.GetAppPath(), "parsers.bdwp").ToLower())
 			{
 				MessageBox.Show("It's the same file");
 				return;

@@ -321,6 +321,14 @@ namespace BulkDomainWhois
                     {
                         this.components.Dispose();
                     }
+
+                    // The dialogs go with the window while the program still runs: a dialog left to
+                    // its finalizer lays itself out again for the message boxes it owned, after
+                    // their fonts are gone.
+                    foreach (Form dialog in new Form[] { this.dlgAddDomains, this.dlgServers, this.dlgShowList, this.dlgImportCSV, this.dlgExportCSV, this.dlgProgress, this.dlgSettings, this.registrationDlg, this.aboutDlg, this.dlgCheckAllZones, this.dlgImportFromInternet, this.dlgUnsupportedZones })
+                    {
+                        dialog.Dispose();
+                    }
                 }
                 finally
                 {
@@ -1103,12 +1111,15 @@ namespace BulkDomainWhois
             {
                 // An error message goes into the status cell only when that cell is still empty,
                 // so it never overwrites a status that is already there.
-                if (string.IsNullOrEmpty((string)domain.Row.Cells[1].Value))
+                this.Invoke((MethodInvoker)delegate
                 {
-                    domain.Row.Cells[1].Value = ex.Message;
-                    Color color1 = Color.Red;
-                    domain.Row.Cells[1].Style.ForeColor = color1;
-                }
+                    if (string.IsNullOrEmpty((string)domain.Row.Cells[1].Value))
+                    {
+                        domain.Row.Cells[1].Value = ex.Message;
+                        Color color1 = Color.Red;
+                        domain.Row.Cells[1].Style.ForeColor = color1;
+                    }
+                });
             }
             finally
             {
@@ -1513,7 +1524,7 @@ namespace BulkDomainWhois
 
             int num = this.dataGridView.Rows.Add();
             this.dataGridView.Rows[num].Cells[0].Value = domain2.DomainName;
-            // Domain keeps its grid row so worker threads can write results straight into it.
+            // Domain keeps its grid row, so a check writes its results into it on the window's thread.
             domain2.Row = this.dataGridView.Rows[num];
             this.bChanged = true;
             return num;
@@ -1576,9 +1587,12 @@ namespace BulkDomainWhois
 
             if (!Protection.Registered && domain.Row.Index > 20)
             {
-                domain.Row.Cells[1].Value = "Demo version limited";
-                Color color1 = Color.Red;
-                domain.Row.Cells[1].Style.ForeColor = color1;
+                this.Invoke((MethodInvoker)delegate
+                {
+                    domain.Row.Cells[1].Value = "Demo version limited";
+                    Color color1 = Color.Red;
+                    domain.Row.Cells[1].Style.ForeColor = color1;
+                });
                 return;
             }
 
@@ -1612,7 +1626,7 @@ namespace BulkDomainWhois
                 return;
             }
 
-            this.ProcessResults(domain, text2, parser);
+            this.Invoke((MethodInvoker)delegate { this.ProcessResults(domain, text2, parser); });
             this.bChanged = true;
         }
 
@@ -1712,30 +1726,36 @@ namespace BulkDomainWhois
         }
 
         /// <summary>
-        /// The status label is set from a worker thread.
+        /// Counts on the worker thread; the status label is set on the window's thread.
         /// </summary>
         public void PlusThreadCount()
         {
             Interlocked.Increment(ref Form1.workinThreadCount);
             int count = Form1.workinThreadCount;
-            this.toolStripStatusLabel.Text = "Working threads: " + count.ToString();
-            this.toolStrip1.Update();
+            this.Invoke((MethodInvoker)delegate
+            {
+                this.toolStripStatusLabel.Text = "Working threads: " + count.ToString();
+                this.toolStrip1.Update();
+            });
         }
 
         public void MinusThreadCount()
         {
             Interlocked.Decrement(ref Form1.workinThreadCount);
-
-            // The worker that brings the count to zero restores the UI through WorkDone.
-            if (Form1.workinThreadCount == 0)
+            this.Invoke((MethodInvoker)delegate
             {
-                this.WorkDone();
-                return;
-            }
+                // Read on the window's thread, so the last of these calls sees zero and restores
+                // the UI through WorkDone.
+                if (Form1.workinThreadCount == 0)
+                {
+                    this.WorkDone();
+                    return;
+                }
 
-            int count = Form1.workinThreadCount;
-            this.toolStripStatusLabel.Text = "Working threads: " + count.ToString();
-            this.toolStrip1.Update();
+                int count = Form1.workinThreadCount;
+                this.toolStripStatusLabel.Text = "Working threads: " + count.ToString();
+                this.toolStrip1.Update();
+            });
         }
 
         /// <summary>

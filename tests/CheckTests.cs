@@ -40,13 +40,22 @@ namespace BulkDomainWhois.Tests
 	[Collection("Program")]
 	public class CheckTests : IClassFixture<WhoisStandIn>
 	{
-		/// <summary>A main window whose zone com is served by the stand-in.</summary>
+		/// <summary>A main window, its handle made as showing it does, whose zone com is served
+		/// by the stand-in: the check writes to the window through the window's thread.</summary>
 		private static Form1 PointedAtStandIn()
 		{
 			Form1 form = new Form1();
+			Assert.NotEqual(IntPtr.Zero, form.Handle);
 			Ui.Get<DlgServers>(form, "dlgServers").listViewServers.Groups["com"].Items[0].Text = "localhost";
+			Thread window = Thread.CurrentThread;
+			EventHandler written = delegate { if (Thread.CurrentThread != window) writesOffTheWindowsThread++; };
+			Ui.Get<DataGridView>(form, "dataGridView").CellValueChanged += written.Invoke;
+			Ui.Get<ToolStripStatusLabel>(form, "toolStripStatusLabel").TextChanged += written;
+			writesOffTheWindowsThread = 0;
 			return form;
 		}
+
+		private static int writesOffTheWindowsThread;
 
 		/// <summary>Waits, pumping the window's messages, until the run is over.</summary>
 		private static void WaitForRun(Form1 form)
@@ -60,6 +69,7 @@ namespace BulkDomainWhois.Tests
 				Assert.True(watch.Elapsed.TotalSeconds < 30, "the run did not end");
 			}
 			while (start.Text != "Start" || Form1.workinThreadCount != 0 || form.mainDic["com"].Values.Any(d => d.Row.Cells[1].Value == null));
+			Assert.Equal(0, writesOffTheWindowsThread);
 		}
 
 		[Fact]

@@ -12,16 +12,19 @@ namespace BulkDomainWhois.Tests
 	public class ServersTests : IDisposable
 	{
 		private readonly string servers = Path.Combine(Globals.GetAppPath(), "servers.bdws");
-		private readonly byte[] saved;
+		private readonly string parsers = Path.Combine(Globals.GetAppPath(), "parsers.bdwp");
+		private readonly byte[] saved, savedParsers;
 
 		public ServersTests()
 		{
 			saved = File.ReadAllBytes(servers);
+			savedParsers = File.ReadAllBytes(parsers);
 		}
 
 		public void Dispose()
 		{
 			File.WriteAllBytes(servers, saved);
+			File.WriteAllBytes(parsers, savedParsers);
 			foreach (string backup in Directory.GetFiles(Globals.GetAppPath(), "*_*.bdw?"))
 				File.Delete(backup);
 		}
@@ -112,6 +115,28 @@ namespace BulkDomainWhois.Tests
 			Assert.Equal("Servers DB has been restored.", Ui.Messages[1]);
 			Assert.Null(servers.listViewServers.Groups["io"]);
 			Assert.Equal(new[] { "com", "net", "org" }, new DlgServers().listViewServers.Groups.Cast<ListViewGroup>().Select(group => group.Name));
+		}
+
+		[Fact]
+		public void PickingTheLiveFileToRestoreOrImportIsRefusedAndLeavesItAsItWas()
+		{
+			Form1 form = new Form1();
+			DlgServers dialogs = Ui.Get<DlgServers>(form, "dlgServers");
+			Ui.Run(() => Ui.Call(form, "OnServersClick"),
+				dialog =>
+				{
+					Ui.Get<ToolStripMenuItem>(dialog, "restoreServersDBToolStripMenuItem").PerformClick();
+					Ui.Get<ToolStripMenuItem>(dialog, "importParsersFileToolStripMenuItem").PerformClick();
+					dialog.DialogResult = DialogResult.Cancel;
+				},
+				file => Ui.PickFile(Ui.Get<FileDialog>(dialogs, "openFileDialog"), servers)(file),
+				Ui.Answer(DialogResult.OK),
+				file => Ui.PickFile(Ui.Get<FileDialog>(dialogs, "openFileDialogParsers"), parsers)(file),
+				Ui.Answer(DialogResult.OK));
+
+			Assert.Equal(new[] { "It's the same file", "It's the same file" }, Ui.Messages);
+			Assert.Equal(saved, File.ReadAllBytes(servers));
+			Assert.Equal(savedParsers, File.ReadAllBytes(parsers));
 		}
 
 		[Fact]

@@ -11,9 +11,10 @@ using Xunit;
 namespace BulkDomainWhois.Tests
 {
 	/// <summary>
-	/// Every test class runs in this collection. At its end each form that the tests opened
-	/// leaves its owner while the display is still there: Mono's finalizer of an owner lays it
-	/// out again, which fails once the process is ending.
+	/// Every test class runs in this collection. The program's window lets its dialogs go when
+	/// it is closed; the tests' windows are never closed, so at the end each form that the tests
+	/// opened leaves its owner here: Mono's finalizer of an owner lays it out again, which fails
+	/// once the process is ending.
 	/// </summary>
 	[CollectionDefinition("Program")]
 	public class ProgramCollection : ICollectionFixture<ProgramCollection>, IDisposable
