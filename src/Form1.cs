@@ -37,6 +37,8 @@ namespace BulkDomainWhois
 
         private bool bStop;
 
+        private bool bClosed;
+
         private ToolStripSeparator toolStripSeparator3;
 
         private ToolStripButton toolStripButtonSettings;
@@ -1111,7 +1113,7 @@ namespace BulkDomainWhois
             {
                 // An error message goes into the status cell only when that cell is still empty,
                 // so it never overwrites a status that is already there.
-                this.Invoke((MethodInvoker)delegate
+                this.InvokeWhileOpen(delegate
                 {
                     if (string.IsNullOrEmpty((string)domain.Row.Cells[1].Value))
                     {
@@ -1587,7 +1589,7 @@ namespace BulkDomainWhois
 
             if (!Protection.Registered && domain.Row.Index > 20)
             {
-                this.Invoke((MethodInvoker)delegate
+                this.InvokeWhileOpen(delegate
                 {
                     domain.Row.Cells[1].Value = "Demo version limited";
                     Color color1 = Color.Red;
@@ -1626,7 +1628,7 @@ namespace BulkDomainWhois
                 return;
             }
 
-            this.Invoke((MethodInvoker)delegate { this.ProcessResults(domain, text2, parser); });
+            this.InvokeWhileOpen(delegate { this.ProcessResults(domain, text2, parser); });
             this.bChanged = true;
         }
 
@@ -1726,13 +1728,45 @@ namespace BulkDomainWhois
         }
 
         /// <summary>
+        /// Runs a worker's write to the window on the window's thread and waits for it. Once the
+        /// window closes for good the write is skipped, and one it no longer runs is not waited for.
+        /// </summary>
+        private void InvokeWhileOpen(MethodInvoker write)
+        {
+            IAsyncResult result;
+            try
+            {
+                if (this.bClosed)
+                {
+                    return;
+                }
+
+                result = this.BeginInvoke(write);
+            }
+            catch (Exception) when (this.bClosed)
+            {
+                return;
+            }
+
+            while (!result.AsyncWaitHandle.WaitOne(100))
+            {
+                if (this.bClosed)
+                {
+                    return;
+                }
+            }
+
+            this.EndInvoke(result);
+        }
+
+        /// <summary>
         /// Counts on the worker thread; the status label is set on the window's thread.
         /// </summary>
         public void PlusThreadCount()
         {
             Interlocked.Increment(ref Form1.workinThreadCount);
             int count = Form1.workinThreadCount;
-            this.Invoke((MethodInvoker)delegate
+            this.InvokeWhileOpen(delegate
             {
                 this.toolStripStatusLabel.Text = "Working threads: " + count.ToString();
                 this.toolStrip1.Update();
@@ -1742,7 +1776,7 @@ namespace BulkDomainWhois
         public void MinusThreadCount()
         {
             Interlocked.Decrement(ref Form1.workinThreadCount);
-            this.Invoke((MethodInvoker)delegate
+            this.InvokeWhileOpen(delegate
             {
                 // Read on the window's thread, so the last of these calls sees zero and restores
                 // the UI through WorkDone.
@@ -2585,6 +2619,11 @@ namespace BulkDomainWhois
                     this.OnSave(null, null);
                 }
             }
+
+            // The window closes for good: a running check stops as Stop stops it, and its
+            // workers leave the window alone.
+            this.bStop = true;
+            this.bClosed = true;
         }
 
         /// <summary>

@@ -139,5 +139,31 @@ namespace BulkDomainWhois.Tests
 			Assert.Equal("Available", form.mainDic["com"]["name20.com"].Row.Cells[1].Value);
 			Assert.Equal("Demo version limited", form.mainDic["com"]["name21.com"].Row.Cells[1].Value);
 		}
+
+		[Fact]
+		public void ClosingTheProgramStopsItsCheckAndLeavesTheWorkersNoWindowToWriteTo()
+		{
+			string path = Ui.TempFile(".bwp");
+			Form1 saved = new Form1 { fileName = path };
+			foreach (string name in new[] { "taken.com", "mid1.com", "mid2.com", "mid3.com", "mid4.com" })
+				saved.AddDomain(name);
+			saved.SaveFile(path);
+
+			Domain next = null;
+			Ui.Run(() => Program.Main(new[] { path }), form =>
+			{
+				next = ((Form1)form).mainDic["com"]["mid1.com"];
+				Ui.Get<DlgServers>(form, "dlgServers").listViewServers.Groups["com"].Items[0].Text = "localhost";
+				Ui.Get<Settings>(form, "dlgSettings").dictTimeOutZones["com"] = 1;
+				Ui.Call(form, "OnStartClick");
+				Assert.True(SpinWait.SpinUntil(() => { Application.DoEvents(); return Ui.Get<bool>(form, "bChanged"); }, 5000));
+				form.Close();
+			}, Ui.Answer(DialogResult.No));
+
+			// The zone's worker wakes from its pause after the window is gone: it checks no further
+			// name, and its last write to the window is skipped.
+			Assert.True(SpinWait.SpinUntil(() => Form1.workinThreadCount == 0, 2500));
+			Assert.Null(next.Row.Cells[1].Value);
+		}
 	}
 }
