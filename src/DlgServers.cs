@@ -39,6 +39,8 @@ namespace BulkDomainWhois
 		private ColumnHeader columnHeader1;
 		private DlgGetString dlgGetString;
 		private DlgServerEditor dlgServerEditor;
+		/// <summary>Set while servers.bdws holds data that LoadServers could not read.</summary>
+		private bool bServersFileUnread;
 
 		public DlgServers()
 		{
@@ -443,11 +445,13 @@ namespace BulkDomainWhois
 
 
 		/// <summary>
-		/// Runs on every close, whatever the dialog result, so Cancel also keeps the edits.
+		/// Runs on every close, whatever the dialog result, so Cancel also keeps the edits. A
+		/// servers file that held data LoadServers could not read is left as it is.
 		/// </summary>
 		private void OnFormClosing(object sender, FormClosingEventArgs e)
 		{
-			SaveServers();
+			if(!bServersFileUnread)
+				SaveServers();
 		}
 
 
@@ -491,6 +495,7 @@ namespace BulkDomainWhois
 			int groupCount, serverCount;
 			try
 			{
+				bServersFileUnread = false;
 				listViewServers.Clear();
 				listViewServers.Groups.Clear();
 				// OpenOrCreate makes an empty file when none exists. The first ReadString then
@@ -501,6 +506,7 @@ namespace BulkDomainWhois
 				// counts are read from it.
 				if(binReader.ReadString() != "BDWS")
 				{
+					bServersFileUnread = true;
 					MessageBox.Show("Wrong server file!");
 					return;
 				}
@@ -522,6 +528,8 @@ namespace BulkDomainWhois
 				}
 			}catch(Exception x)
 			{
+				// An empty file, as OpenOrCreate makes, holds nothing to lose.
+				bServersFileUnread = fileStream != null && fileStream.Length > 0;
 				MessageBox.Show(x.Message);
 			}
 			finally
@@ -701,6 +709,11 @@ namespace BulkDomainWhois
 			// The parsers file is overwritten in place, then the dictionary is reloaded from it.
 			System.IO.File.Copy(openFileDialogParsers.FileName, Globals.GetAppPath() + "\\parsers.bdwp", true);
 			parserDic =  Parser.LoadParsers();
+			// The editor lists the imported names, as the constructor lists the loaded ones.
+			dlgServerEditor.comboBoxParsers.Items.Clear();
+			foreach (string s in parserDic.Keys)
+				dlgServerEditor.comboBoxParsers.Items.Add(s);
+			dlgServerEditor.comboBoxParsers.SelectedIndex = 0;
 			dlgServerEditor.dlgTestParser.parserDic = parserDic;
 			MessageBox.Show("Parsers file has been imported.");
 		}

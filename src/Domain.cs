@@ -27,8 +27,9 @@ namespace BulkDomainWhois
             set
             {
                 this.domainName = value.ToLower();
-                // Reading Zone here works out the zone as soon as the name is set, so a name with
-                // no zone throws at assignment instead of at first use.
+                // Reading Zone here works out the new name's zone as soon as the name is set, so a
+                // name with no zone throws at assignment instead of at first use.
+                this.zone = null;
                 string zone = this.Zone;
             }
             get

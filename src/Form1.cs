@@ -1040,10 +1040,16 @@ namespace BulkDomainWhois
             this.PerformLayout();
         }
 
+        /// <summary>
+        /// Starts a thread for each zone. The dispatcher counts itself in workinThreadCount until
+        /// every zone is under way, and counts each zone's thread before starting it, so the count
+        /// reaches zero only when the whole run is over.
+        /// </summary>
         public void StartCheckDomains()
         {
             Thread thread = null;
 
+            this.PlusThreadCount();
             this.timeoutDic.Clear();
 
             foreach (string item in this.mainDic.Keys)
@@ -1062,8 +1068,11 @@ namespace BulkDomainWhois
                     thread = new Thread(this.ProcessPerZone);
                 }
 
+                this.PlusThreadCount();
                 thread.Start(item);
             }
+
+            this.MinusThreadCount();
         }
 
         /// <summary>
@@ -1155,7 +1164,9 @@ namespace BulkDomainWhois
                 string text2 = "";
                 ListViewItem listViewItem = this.dlgServers.listViewServers.Groups[domain.Zone].Items[random.Next(this.dlgServers.listViewServers.Groups[domain.Zone].Items.Count)];
                 text = listViewItem.Text;
-                string response = this.RawQuery("=" + domain.DomainName, text, domain);
+                // A failed query gives no reply, so nothing below is found in it and the result is
+                // null.
+                string response = this.RawQuery("=" + domain.DomainName, text, domain) ?? "";
                 // Each match is one record running from "Server Name" to "Referral URL".
                 // Singleline lets the match cross line breaks.
                 MatchCollection matchCollection = Regex.Matches(response, "Server Name.*?Referral URL", RegexOptions.Singleline);
@@ -1319,6 +1330,13 @@ namespace BulkDomainWhois
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+            }
+            finally
+            {
+                if (fileStream != null)
+                {
+                    fileStream.Close();
+                }
             }
         }
 
@@ -1634,7 +1652,8 @@ namespace BulkDomainWhois
 
         /// <summary>
         /// Splits the zone's domains into one dictionary per configured thread and starts a thread
-        /// for each. This method does not count itself in workinThreadCount.
+        /// for each, counting it in workinThreadCount before it starts. StartCheckDomains counted
+        /// this method, which leaves the count once its threads are started.
         /// </summary>
         public void ProcessPerZone(object obj)
         {
@@ -1644,17 +1663,20 @@ namespace BulkDomainWhois
             for (int i = 0; i < num; i++)
             {
                 Thread thread = new Thread(this.ProcessDomainDictionary);
+                this.PlusThreadCount();
                 thread.Start(array[i]);
             }
+
+            this.MinusThreadCount();
         }
 
         /// <summary>
         /// Checks a zone one domain at a time, pausing the zone's configured number of seconds
         /// between queries. Zones that share the same first server take turns through timeoutDic.
+        /// StartCheckDomains counted it in workinThreadCount, and it leaves the count when it ends.
         /// </summary>
         public void ProcessPerZoneWithTimeout(object obj)
         {
-            this.PlusThreadCount();
             bool flag = true;
             string text = obj as string;
             TimeSpan timeSpan = TimeSpan.FromSeconds((double)(int)this.dlgSettings.dictTimeOutZones[text]);
@@ -1662,10 +1684,12 @@ namespace BulkDomainWhois
             // same first server wait for one another.
             string text2 = this.dlgServers.listViewServers.Groups[text].Items[0].Text;
 
-            // Polls every two seconds while another zone holds this server.
+            // Polls every two seconds while another zone holds this server. The lock, let go
+            // while waiting, makes the test and the claim below one step for each zone.
+            Monitor.Enter(this.timeoutDic);
             while (this.timeoutDic.ContainsKey(text2) && this.timeoutDic[text2])
             {
-                Thread.Sleep(2000);
+                Monitor.Wait(this.timeoutDic, 2000);
             }
 
             // flag stays true only the first time a server key is seen. When the key was used
@@ -1680,6 +1704,8 @@ namespace BulkDomainWhois
                 this.timeoutDic[text2] = true;
                 flag = false;
             }
+
+            Monitor.Exit(this.timeoutDic);
 
             foreach (Domain current2 in this.mainDic[text].Values)
             {
@@ -1701,18 +1727,19 @@ namespace BulkDomainWhois
             }
 
             // Releases the server so a waiting zone can proceed.
-            this.timeoutDic[text2] = false;
+            lock (this.timeoutDic)
+            {
+                this.timeoutDic[text2] = false;
+            }
             this.MinusThreadCount();
         }
 
         /// <summary>
-        /// Worker body for one slice produced by SplitDictionary. It is counted in
-        /// workinThreadCount for as long as it runs.
+        /// Worker body for one slice produced by SplitDictionary. ProcessPerZone counted it in
+        /// workinThreadCount before it started, and it leaves the count when it ends.
         /// </summary>
         public void ProcessDomainDictionary(object obj)
         {
-            this.PlusThreadCount();
-
             Dictionary<string, Domain> dictionary = obj as Dictionary<string, Domain>;
             foreach (Domain domain in dictionary.Values)
             {
@@ -2116,14 +2143,20 @@ namespace BulkDomainWhois
 
             StreamWriter streamWriter = new StreamWriter(this.saveFileDialogText.FileName, false);
 
-            for (int i = 0; i < this.dataGridView.RowCount; i++)
+            try
             {
-                if (this.dataGridView.Rows[i].Cells[1].Value != null && this.dataGridView.Rows[i].Cells[1].Value.ToString() == "Available")
+                for (int i = 0; i < this.dataGridView.RowCount; i++)
                 {
-                    streamWriter.WriteLine(this.dataGridView.Rows[i].Cells[0].Value.ToString());
+                    if (this.dataGridView.Rows[i].Cells[1].Value != null && this.dataGridView.Rows[i].Cells[1].Value.ToString() == "Available")
+                    {
+                        streamWriter.WriteLine(this.dataGridView.Rows[i].Cells[0].Value.ToString());
+                    }
                 }
             }
-            streamWriter.Close();
+            finally
+            {
+                streamWriter.Close();
+            }
         }
 
         /// <summary>
@@ -2257,10 +2290,13 @@ namespace BulkDomainWhois
                 streamReader = new StreamReader(this.openFileDialogDomainsText.FileName);
                 text = "";
 
-                // Each line is trimmed; AddDomain receives blank lines too.
+                // Each line is trimmed, and blank lines are skipped, as Add skips them.
                 while ((text = streamReader.ReadLine()) != null)
                 {
-                    this.AddDomain(text.Trim());
+                    if (!string.IsNullOrEmpty(text.Trim()))
+                    {
+                        this.AddDomain(text.Trim());
+                    }
                 }
                 streamReader.Close();
             }
@@ -2268,6 +2304,13 @@ namespace BulkDomainWhois
             {
                 ex = ex2;
                 MessageBox.Show(ex.Message);
+            }
+            finally
+            {
+                if (streamReader != null)
+                {
+                    streamReader.Close();
+                }
             }
 
             this.CheckDataGridDomains();
@@ -2563,6 +2606,13 @@ namespace BulkDomainWhois
                 ex = ex2;
                 MessageBox.Show(ex.Message);
             }
+            finally
+            {
+                if (streamWriter != null)
+                {
+                    streamWriter.Close();
+                }
+            }
         }
 
         /// <summary>
@@ -2581,6 +2631,9 @@ namespace BulkDomainWhois
                     }
                 }
             }
+
+            // UserDeletingRow refreshes the buttons while the row is still there; now it is gone.
+            this.CheckDataGridDomains();
         }
 
         /// <summary>

@@ -1,7 +1,11 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
+using System.IO;
 using System.Linq;
+using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -68,7 +72,7 @@ namespace BulkDomainWhois.Tests
 				Thread.Sleep(20);
 				Assert.True(watch.Elapsed.TotalSeconds < 30, "the run did not end");
 			}
-			while (start.Text != "Start" || Form1.workinThreadCount != 0 || form.mainDic["com"].Values.Any(d => d.Row.Cells[1].Value == null));
+			while (start.Text != "Start" || Form1.workinThreadCount != 0 || form.mainDic.Values.Any(zone => zone.Values.Any(d => d.Row.Cells[1].Value == null)));
 			Assert.Equal(0, writesOffTheWindowsThread);
 		}
 
@@ -124,6 +128,66 @@ namespace BulkDomainWhois.Tests
 			Assert.True(watch.Elapsed.TotalSeconds >= 1);
 			Assert.Equal("Registered", form.mainDic["com"]["taken.com"].Row.Cells[1].Value);
 			Assert.Equal("Available", form.mainDic["com"]["free-name.com"].Row.Cells[1].Value);
+		}
+
+		[Fact]
+		public void TheRunIsDoneOnlyOnceEveryZoneIsChecked()
+		{
+			Form1 form = PointedAtStandIn();
+			ListView servers = Ui.Get<DlgServers>(form, "dlgServers").listViewServers;
+			// Zones of twenty threads each: the dispatcher waits while more than twenty work.
+			foreach (string zone in Enumerable.Range(0, 40).Select(i => "z" + (char)('a' + i / 26) + (char)('a' + i % 26)))
+			{
+				servers.Items.Add(new ListViewItem(new[] { "localhost", ".COM" }, servers.Groups.Add(zone, zone)));
+				form.AddDomain("free-name." + zone);
+			}
+			Ui.Get<Settings>(form, "dlgSettings").numericUpDownThreadsPerZone.Value = 20;
+			ToolStripButton start = Ui.Get<ToolStripButton>(form, "toolStripButtonStart");
+
+			// The window is held a moment: the threads started meanwhile wait for it, still counted.
+			Ui.Run(() => Ui.Call(form, "OnStartClick"), Ui.Answer(DialogResult.No));
+			Thread.Sleep(300);
+			Stopwatch watch = Stopwatch.StartNew();
+			while (start.Text != "Start" && watch.Elapsed.TotalSeconds < 30)
+			{
+				Application.DoEvents();
+				Thread.Sleep(20);
+			}
+
+			object[] statusAtDone = form.mainDic.Values.SelectMany(zone => zone.Values).Select(domain => domain.Row.Cells[1].Value).ToArray();
+			WaitForRun(form);
+
+			Assert.DoesNotContain(null, statusAtDone);
+		}
+
+		[Fact]
+		public void AShortDomainWhoseFullQueryFailsShowsTheErrorAndTheRunEnds()
+		{
+			// A whois server on another loopback address of this machine answers the first query
+			// with a short-domain reply and then stops listening, so the "=" query is refused.
+			TcpListener server = new TcpListener(IPAddress.Parse("127.0.0.2"), 43);
+			server.Start();
+			new Thread(() =>
+			{
+				using (TcpClient client = server.AcceptTcpClient())
+				{
+					server.Stop();
+					NetworkStream stream = client.GetStream();
+					new StreamReader(stream).ReadLine();
+					byte[] reply = Encoding.ASCII.GetBytes("Look them up with \"=xxx\" to receive a full display for each record.\r\n");
+					stream.Write(reply, 0, reply.Length);
+				}
+			}).Start();
+			Form1 form = PointedAtStandIn();
+			Ui.Get<DlgServers>(form, "dlgServers").listViewServers.Groups["com"].Items[0].Text = "127.0.0.2";
+			form.AddDomain("short.com");
+
+			Ui.Call(form, "OnStartClick");
+			WaitForRun(form);
+
+			DataGridViewCell status = form.mainDic["com"]["short.com"].Row.Cells[1];
+			Assert.Contains("refused", (string)status.Value, StringComparison.OrdinalIgnoreCase);
+			Assert.Equal(Color.Red, status.Style.ForeColor);
 		}
 
 		[Fact]

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Windows.Forms;
 using Xunit;
 
@@ -118,6 +119,22 @@ namespace BulkDomainWhois.Tests
 		}
 
 		[Fact]
+		public void AServersFileThatDoesNotReadIsNotOverwrittenWhenTheDialogCloses()
+		{
+			byte[] truncated = saved.Take(saved.Length - 10).ToArray();
+			byte[] wrongTag = Encoding.ASCII.GetBytes("\u0004BDWX").Concat(saved.Skip(5)).ToArray();
+			foreach (byte[] unread in new[] { truncated, wrongTag })
+			{
+				File.WriteAllBytes(servers, unread);
+				Form1 form = null;
+				Ui.Run(() => form = new Form1(), Ui.Answer(DialogResult.OK));
+				Ui.Run(() => Ui.Call(form, "OnServersClick"), Ui.Ok);
+
+				Assert.Equal(unread, File.ReadAllBytes(servers));
+			}
+		}
+
+		[Fact]
 		public void PickingTheLiveFileToRestoreOrImportIsRefusedAndLeavesItAsItWas()
 		{
 			Form1 form = new Form1();
@@ -155,16 +172,24 @@ namespace BulkDomainWhois.Tests
 					dialog.DialogResult = DialogResult.OK;
 				},
 				Ui.Answer(DialogResult.OK),
-				file => Ui.PickFile(Ui.Get<FileDialog>(servers, "openFileDialogParsers"), Directory.GetFiles(Globals.GetAppPath(), "parsers_*.bdwp").Single())(file),
+				file =>
+				{
+					// The backup with its .COM parser named .NET: the editor and the test dialog list the new name.
+					string backup = Directory.GetFiles(Globals.GetAppPath(), "parsers_*.bdwp").Single();
+					string renamed = Path.Combine(Globals.GetAppPath(), "parsers_renamed.bdwp");
+					File.WriteAllBytes(renamed, Encoding.ASCII.GetBytes(Encoding.ASCII.GetString(File.ReadAllBytes(backup)).Replace(".COM", ".NET")));
+					Ui.PickFile(Ui.Get<FileDialog>(servers, "openFileDialogParsers"), renamed)(file);
+				},
 				Ui.Answer(DialogResult.OK),
 				editor =>
 				{
+					Assert.Equal(new object[] { ".NET", ".ORG" }, ((DlgServerEditor)editor).comboBoxParsers.Items.Cast<object>());
 					Ui.Click(editor, "buttonTestParser");
 					editor.DialogResult = DialogResult.Cancel;
 				},
 				test =>
 				{
-					Ui.Get<ComboBox>(test, "comboBoxParsers").SelectedItem = ".COM";
+					Ui.Get<ComboBox>(test, "comboBoxParsers").SelectedItem = ".NET";
 					Ui.Get<TextBox>(test, "textBoxReply").Text = Replies.Registered;
 					Ui.Click(test, "buttonTest");
 					Assert.Equal(
