@@ -458,26 +458,25 @@ namespace BulkDomainWhois
             this.SuspendLayout();
             this.toolStrip1.BackColor = Color.LightCyan;
             this.toolStrip1.ImageScalingSize = new Size(32, 32);
-            ToolStripItem[] array1 = new ToolStripItem[18];
-            array1[0] = this.toolStripButtonNew;
-            array1[1] = this.toolStripButtonOpen;
-            array1[2] = this.toolStripButtonSave;
-            array1[3] = this.toolStripSeparator14;
-            array1[4] = this.toolStripButtonAdd;
-            array1[5] = this.toolStripButtonFilter;
-            array1[6] = this.toolStripSeparator2;
-            array1[7] = this.toolStripButtonStart;
-            array1[8] = this.toolStripSeparator3;
-            array1[9] = this.toolStripButtonServers;
-            array1[10] = this.toolStripButtonSettings;
-            array1[11] = this.toolStripSeparator4;
-            array1[12] = this.toolStripSplitButtonImport;
-            array1[13] = this.toolStripDropDownButtonExport;
-            array1[14] = this.toolStripSeparator6;
-            array1[15] = this.toolStripButtonRegistration;
-            array1[16] = this.toolStripSeparatorReg;
-            array1[17] = this.toolStripButtonAbout;
-            this.toolStrip1.Items.AddRange(array1);
+            this.toolStrip1.Items.AddRange(new ToolStripItem[] {
+            this.toolStripButtonNew,
+            this.toolStripButtonOpen,
+            this.toolStripButtonSave,
+            this.toolStripSeparator14,
+            this.toolStripButtonAdd,
+            this.toolStripButtonFilter,
+            this.toolStripSeparator2,
+            this.toolStripButtonStart,
+            this.toolStripSeparator3,
+            this.toolStripButtonServers,
+            this.toolStripButtonSettings,
+            this.toolStripSeparator4,
+            this.toolStripSplitButtonImport,
+            this.toolStripDropDownButtonExport,
+            this.toolStripSeparator6,
+            this.toolStripButtonRegistration,
+            this.toolStripSeparatorReg,
+            this.toolStripButtonAbout});
             this.toolStrip1.Location = new Point(0, 24);
             this.toolStrip1.Name = "toolStrip1";
             this.toolStrip1.RightToLeft = RightToLeft.No;
@@ -551,11 +550,10 @@ namespace BulkDomainWhois
             this.toolStripButtonSettings.Click += new EventHandler(this.OnSettingsClick);
             this.toolStripSeparator4.Name = "toolStripSeparator4";
             this.toolStripSeparator4.Size = new Size(6, 52);
-            ToolStripItem[] array2 = new ToolStripItem[3];
-            array2[0] = this.textFileToolStripMenuItem1;
-            array2[1] = this.commaSeparatedValueToolStripMenuItem;
-            array2[2] = this.fromInterntetToolStripMenuItem;
-            this.toolStripSplitButtonImport.DropDownItems.AddRange(array2);
+            this.toolStripSplitButtonImport.DropDownItems.AddRange(new ToolStripItem[] {
+            this.textFileToolStripMenuItem1,
+            this.commaSeparatedValueToolStripMenuItem,
+            this.fromInterntetToolStripMenuItem});
             this.toolStripSplitButtonImport.Image = (Image)componentResourceManager.GetObject("toolStripSplitButtonImport.Image");
             this.toolStripSplitButtonImport.ImageTransparentColor = Color.Magenta;
             this.toolStripSplitButtonImport.Name = "toolStripSplitButtonImport";
@@ -574,11 +572,10 @@ namespace BulkDomainWhois
             this.fromInterntetToolStripMenuItem.Size = new Size(226, 22);
             this.fromInterntetToolStripMenuItem.Text = "From Interntet";
             this.fromInterntetToolStripMenuItem.Click += new EventHandler(this.OnImportFromInternet);
-            ToolStripItem[] array3 = new ToolStripItem[3];
-            array3[0] = this.cSVToolStripMenuItem1;
-            array3[1] = this.toolStripSeparator1;
-            array3[2] = this.availableDomainsToolStripMenuItem;
-            this.toolStripDropDownButtonExport.DropDownItems.AddRange(array3);
+            this.toolStripDropDownButtonExport.DropDownItems.AddRange(new ToolStripItem[] {
+            this.cSVToolStripMenuItem1,
+            this.toolStripSeparator1,
+            this.availableDomainsToolStripMenuItem});
             this.toolStripDropDownButtonExport.Image = (Image)componentResourceManager.GetObject("toolStripDropDownButtonExport.Image");
             this.toolStripDropDownButtonExport.ImageTransparentColor = Color.Magenta;
             this.toolStripDropDownButtonExport.Name = "toolStripDropDownButtonExport";
@@ -591,10 +588,9 @@ namespace BulkDomainWhois
             this.cSVToolStripMenuItem1.Click += new EventHandler(this.OnExportCSV);
             this.toolStripSeparator1.Name = "toolStripSeparator1";
             this.toolStripSeparator1.Size = new Size(156, 6);
-            ToolStripItem[] array4 = new ToolStripItem[2];
-            array4[0] = this.showListToolStripMenuItem;
-            array4[1] = this.saveInTextFileToolStripMenuItem;
-            this.availableDomainsToolStripMenuItem.DropDownItems.AddRange(array4);
+            this.availableDomainsToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
+            this.showListToolStripMenuItem,
+            this.saveInTextFileToolStripMenuItem});
             this.availableDomainsToolStripMenuItem.Name = "availableDomainsToolStripMenuItem";
             this.availableDomainsToolStripMenuItem.Size = new Size(159, 22);
             this.availableDomainsToolStripMenuItem.Text = "Available domains";
@@ -625,10 +621,9 @@ namespace BulkDomainWhois
             this.toolStripButtonAbout.TextImageRelation = TextImageRelation.ImageAboveText;
             this.toolStripButtonAbout.Click += new EventHandler(this.OnClickAbout);
             this.statusStrip1.BackColor = Color.Azure;
-            ToolStripItem[] array5 = new ToolStripItem[2];
-            array5[0] = this.toolStripProgressBar;
-            array5[1] = this.toolStripStatusLabel;
-            this.statusStrip1.Items.AddRange(array5);
+            this.statusStrip1.Items.AddRange(new ToolStripItem[] {
+            this.toolStripProgressBar,
+            this.toolStripStatusLabel});
             this.statusStrip1.Location = new Point(0, 632);
             this.statusStrip1.Name = "statusStrip1";
             this.statusStrip1.Size = new Size(1170, 22);
@@ -641,30 +636,28 @@ namespace BulkDomainWhois
             this.toolStripStatusLabel.Name = "toolStripStatusLabel";
             this.toolStripStatusLabel.Size = new Size(0, 17);
             this.menuStrip.BackColor = Color.Azure;
-            ToolStripItem[] array6 = new ToolStripItem[4];
-            array6[0] = this.fileToolStripMenuItem;
-            array6[1] = this.editToolStripMenuItem;
-            array6[2] = this.optionsToolStripMenuItem;
-            array6[3] = this.helpToolStripMenuItem;
-            this.menuStrip.Items.AddRange(array6);
+            this.menuStrip.Items.AddRange(new ToolStripItem[] {
+            this.fileToolStripMenuItem,
+            this.editToolStripMenuItem,
+            this.optionsToolStripMenuItem,
+            this.helpToolStripMenuItem});
             this.menuStrip.Location = new Point(0, 0);
             this.menuStrip.Name = "menuStrip";
             this.menuStrip.Size = new Size(1170, 24);
             this.menuStrip.TabIndex = 2;
             this.menuStrip.Text = "menuStrip1";
-            ToolStripItem[] array7 = new ToolStripItem[11];
-            array7[0] = this.newToolStripMenuItem;
-            array7[1] = this.openToolStripMenuItem;
-            array7[2] = this.toolStripMenuItem1;
-            array7[3] = this.saveAsToolStripMenuItem;
-            array7[4] = this.toolStripSeparator12;
-            array7[5] = this.addToolStripMenuItem;
-            array7[6] = this.toolStripSeparator7;
-            array7[7] = this.importToolStripMenuItem;
-            array7[8] = this.exportToolStripMenuItem;
-            array7[9] = this.toolStripSeparator8;
-            array7[10] = this.exitToolStripMenuItem;
-            this.fileToolStripMenuItem.DropDownItems.AddRange(array7);
+            this.fileToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
+            this.newToolStripMenuItem,
+            this.openToolStripMenuItem,
+            this.toolStripMenuItem1,
+            this.saveAsToolStripMenuItem,
+            this.toolStripSeparator12,
+            this.addToolStripMenuItem,
+            this.toolStripSeparator7,
+            this.importToolStripMenuItem,
+            this.exportToolStripMenuItem,
+            this.toolStripSeparator8,
+            this.exitToolStripMenuItem});
             this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
             this.fileToolStripMenuItem.Size = new Size(35, 20);
             this.fileToolStripMenuItem.Text = "File";
@@ -697,11 +690,10 @@ namespace BulkDomainWhois
             this.addToolStripMenuItem.Click += new EventHandler(this.OnClickAdd);
             this.toolStripSeparator7.Name = "toolStripSeparator7";
             this.toolStripSeparator7.Size = new Size(110, 6);
-            ToolStripItem[] array8 = new ToolStripItem[3];
-            array8[0] = this.textFileToolStripMenuItem;
-            array8[1] = this.cSVToolStripMenuItem;
-            array8[2] = this.fromInternetToolStripMenuItem;
-            this.importToolStripMenuItem.DropDownItems.AddRange(array8);
+            this.importToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
+            this.textFileToolStripMenuItem,
+            this.cSVToolStripMenuItem,
+            this.fromInternetToolStripMenuItem});
             this.importToolStripMenuItem.Image = (Image)componentResourceManager.GetObject("importToolStripMenuItem.Image");
             this.importToolStripMenuItem.Name = "importToolStripMenuItem";
             this.importToolStripMenuItem.Size = new Size(113, 22);
@@ -718,13 +710,12 @@ namespace BulkDomainWhois
             this.fromInternetToolStripMenuItem.Size = new Size(141, 22);
             this.fromInternetToolStripMenuItem.Text = "From Internet";
             this.fromInternetToolStripMenuItem.Click += new EventHandler(this.OnImportFromInternet);
-            ToolStripItem[] array9 = new ToolStripItem[5];
-            array9[0] = this.cSVToolStripMenuItem2;
-            array9[1] = this.toolStripSeparator15;
-            array9[2] = this.availableDomainsToolStripMenuItem1;
-            array9[3] = this.toolStripSeparator9;
-            array9[4] = this.allToolStripMenuItem1;
-            this.exportToolStripMenuItem.DropDownItems.AddRange(array9);
+            this.exportToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
+            this.cSVToolStripMenuItem2,
+            this.toolStripSeparator15,
+            this.availableDomainsToolStripMenuItem1,
+            this.toolStripSeparator9,
+            this.allToolStripMenuItem1});
             this.exportToolStripMenuItem.Image = (Image)componentResourceManager.GetObject("exportToolStripMenuItem.Image");
             this.exportToolStripMenuItem.Name = "exportToolStripMenuItem";
             this.exportToolStripMenuItem.Size = new Size(113, 22);
@@ -735,10 +726,9 @@ namespace BulkDomainWhois
             this.cSVToolStripMenuItem2.Click += new EventHandler(this.OnExportCSV);
             this.toolStripSeparator15.Name = "toolStripSeparator15";
             this.toolStripSeparator15.Size = new Size(156, 6);
-            ToolStripItem[] array10 = new ToolStripItem[2];
-            array10[0] = this.showListToolStripMenuItem1;
-            array10[1] = this.saveInTextFileToolStripMenuItem1;
-            this.availableDomainsToolStripMenuItem1.DropDownItems.AddRange(array10);
+            this.availableDomainsToolStripMenuItem1.DropDownItems.AddRange(new ToolStripItem[] {
+            this.showListToolStripMenuItem1,
+            this.saveInTextFileToolStripMenuItem1});
             this.availableDomainsToolStripMenuItem1.Name = "availableDomainsToolStripMenuItem1";
             this.availableDomainsToolStripMenuItem1.Size = new Size(159, 22);
             this.availableDomainsToolStripMenuItem1.Text = "Available domains";
@@ -762,12 +752,11 @@ namespace BulkDomainWhois
             this.exitToolStripMenuItem.Size = new Size(113, 22);
             this.exitToolStripMenuItem.Text = "Exit";
             this.exitToolStripMenuItem.Click += new EventHandler(this.OnExit);
-            ToolStripItem[] array11 = new ToolStripItem[4];
-            array11[0] = this.filterToolStripMenuItem;
-            array11[1] = this.findToolStripMenuItem;
-            array11[2] = this.toolStripSeparator13;
-            array11[3] = this.checkAllZonesToolStripMenuItem;
-            this.editToolStripMenuItem.DropDownItems.AddRange(array11);
+            this.editToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
+            this.filterToolStripMenuItem,
+            this.findToolStripMenuItem,
+            this.toolStripSeparator13,
+            this.checkAllZonesToolStripMenuItem});
             this.editToolStripMenuItem.Name = "editToolStripMenuItem";
             this.editToolStripMenuItem.Size = new Size(37, 20);
             this.editToolStripMenuItem.Text = "Edit";
@@ -788,11 +777,10 @@ namespace BulkDomainWhois
             this.checkAllZonesToolStripMenuItem.Size = new Size(149, 22);
             this.checkAllZonesToolStripMenuItem.Text = "Check All Zones";
             this.checkAllZonesToolStripMenuItem.Click += new EventHandler(this.OnCheckAllZones);
-            ToolStripItem[] array12 = new ToolStripItem[3];
-            array12[0] = this.serversToolStripMenuItem;
-            array12[1] = this.toolStripSeparator5;
-            array12[2] = this.settingsToolStripMenuItem;
-            this.optionsToolStripMenuItem.DropDownItems.AddRange(array12);
+            this.optionsToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
+            this.serversToolStripMenuItem,
+            this.toolStripSeparator5,
+            this.settingsToolStripMenuItem});
             this.optionsToolStripMenuItem.Name = "optionsToolStripMenuItem";
             this.optionsToolStripMenuItem.Size = new Size(56, 20);
             this.optionsToolStripMenuItem.Text = "Options";
@@ -808,13 +796,12 @@ namespace BulkDomainWhois
             this.settingsToolStripMenuItem.Size = new Size(113, 22);
             this.settingsToolStripMenuItem.Text = "Settings";
             this.settingsToolStripMenuItem.Click += new EventHandler(this.OnSettingsClick);
-            ToolStripItem[] array13 = new ToolStripItem[5];
-            array13[0] = this.onlineHelpToolStripMenuItem;
-            array13[1] = this.toolStripSeparator10;
-            array13[2] = this.registrationToolStripMenuItem;
-            array13[3] = this.toolStripSeparatorMenuReg;
-            array13[4] = this.aboutToolStripMenuItem;
-            this.helpToolStripMenuItem.DropDownItems.AddRange(array13);
+            this.helpToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
+            this.onlineHelpToolStripMenuItem,
+            this.toolStripSeparator10,
+            this.registrationToolStripMenuItem,
+            this.toolStripSeparatorMenuReg,
+            this.aboutToolStripMenuItem});
             this.helpToolStripMenuItem.Name = "helpToolStripMenuItem";
             this.helpToolStripMenuItem.Size = new Size(40, 20);
             this.helpToolStripMenuItem.Text = "Help";
@@ -841,16 +828,15 @@ namespace BulkDomainWhois
             this.dataGridView.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             this.dataGridView.BackgroundColor = SystemColors.ControlLightLight;
             this.dataGridView.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            DataGridViewColumn[] array14 = new DataGridViewColumn[8];
-            array14[0] = this.ColumnDomain;
-            array14[1] = this.ColumnStatus;
-            array14[2] = this.ColumnWhoisServer;
-            array14[3] = this.ColumnCreationDate;
-            array14[4] = this.ColumnExpirationDate;
-            array14[5] = this.ColumnLastUpdated;
-            array14[6] = this.ColumnDaysLeft;
-            array14[7] = this.ColumnAge;
-            this.dataGridView.Columns.AddRange(array14);
+            this.dataGridView.Columns.AddRange(new DataGridViewColumn[] {
+            this.ColumnDomain,
+            this.ColumnStatus,
+            this.ColumnWhoisServer,
+            this.ColumnCreationDate,
+            this.ColumnExpirationDate,
+            this.ColumnLastUpdated,
+            this.ColumnDaysLeft,
+            this.ColumnAge});
             this.dataGridView.Dock = DockStyle.Fill;
             this.dataGridView.GridColor = Color.LightCyan;
             this.dataGridView.Location = new Point(0, 0);
