@@ -1,8 +1,6 @@
-#pragma warning disable 109
 namespace BulkDomainWhois
 {
     using System;
-    using System.Collections;
     using System.Collections.Generic;
     using System.Collections.Specialized;
     using System.ComponentModel;
@@ -1445,18 +1443,13 @@ namespace BulkDomainWhois
         /// </summary>
         public void CheckUnsupportedZones()
         {
-            StringEnumerator stringEnumerator = null;
-
             if (this.iExcludedDomainCount != 0)
             {
                 int num = this.iExcludedDomainCount;
                 this.dlgUnsupportedZones.labelDomainCount.Text = num.ToString();
                 this.dlgUnsupportedZones.textBoxZoneList.Text = "";
-                stringEnumerator = this.colUnsupportedZones.GetEnumerator();
-
-                while (stringEnumerator.MoveNext())
+                foreach (string current in this.colUnsupportedZones)
                 {
-                    string current = stringEnumerator.Current;
                     this.dlgUnsupportedZones.textBoxZoneList.Text = this.dlgUnsupportedZones.textBoxZoneList.Text + current + "\r\n";
                 }
 
@@ -1819,21 +1812,9 @@ namespace BulkDomainWhois
             this.toolStripDropDownButtonExport.Enabled = false;
             this.fileToolStripMenuItem.Enabled = false;
             this.dataGridView.AllowUserToDeleteRows = false;
-            IEnumerator enumerator = this.dataGridView.Columns.GetEnumerator();
-
-            try
+            foreach (DataGridViewColumn column in this.dataGridView.Columns)
             {
-                while (enumerator.MoveNext())
-                {
-                    ((DataGridViewColumn)enumerator.Current).SortMode = DataGridViewColumnSortMode.NotSortable;
-                }
-            }
-            finally
-            {
-                if (enumerator is IDisposable)
-                {
-                    ((IDisposable)enumerator).Dispose();
-                }
+                column.SortMode = DataGridViewColumnSortMode.NotSortable;
             }
 
             this.toolStripProgressBar.Visible = true;
@@ -1857,21 +1838,9 @@ namespace BulkDomainWhois
             this.toolStripDropDownButtonExport.Enabled = true;
             this.fileToolStripMenuItem.Enabled = true;
             this.dataGridView.AllowUserToDeleteRows = true;
-            IEnumerator enumerator = this.dataGridView.Columns.GetEnumerator();
-
-            try
+            foreach (DataGridViewColumn column in this.dataGridView.Columns)
             {
-                while (enumerator.MoveNext())
-                {
-                    ((DataGridViewColumn)enumerator.Current).SortMode = DataGridViewColumnSortMode.Automatic;
-                }
-            }
-            finally
-            {
-                if (enumerator is IDisposable)
-                {
-                    ((IDisposable)enumerator).Dispose();
-                }
+                column.SortMode = DataGridViewColumnSortMode.Automatic;
             }
 
             this.toolStripStatusLabel.Text = "Done";
@@ -2394,20 +2363,9 @@ namespace BulkDomainWhois
         private void OnRemoveFilter(object sender, EventArgs e)
         {
             this.textBoxDomainFilter.Text = "";
-            IEnumerator enumerator = ((IEnumerable)this.dataGridView.Rows).GetEnumerator();
-            try
+            foreach (DataGridViewRow row in this.dataGridView.Rows)
             {
-                while (enumerator.MoveNext())
-                {
-                    ((DataGridViewRow)enumerator.Current).Visible = true;
-                }
-            }
-            finally
-            {
-                if (enumerator is IDisposable)
-                {
-                    ((IDisposable)enumerator).Dispose();
-                }
+                row.Visible = true;
             }
         }
 
@@ -2442,23 +2400,11 @@ namespace BulkDomainWhois
                 this.OnClickRegistration(null, null);
             }
 
-            IEnumerator enumerator = ((IEnumerable)this.dlgImportCSV.dataGridView.Rows).GetEnumerator();
-            try
+            foreach (DataGridViewRow dataGridViewRow in this.dlgImportCSV.dataGridView.Rows)
             {
-                while (enumerator.MoveNext())
-                {
-                    DataGridViewRow dataGridViewRow = (DataGridViewRow)enumerator.Current;
-                    // The column picked in the import dialog supplies the names. A null cell there
-                    // throws.
-                    this.AddDomain(dataGridViewRow.Cells[this.dlgImportCSV.selectedColumnIndex].Value.ToString());
-                }
-            }
-            finally
-            {
-                if (enumerator is IDisposable)
-                {
-                    ((IDisposable)enumerator).Dispose();
-                }
+                // The column picked in the import dialog supplies the names. A null cell there
+                // throws.
+                this.AddDomain(dataGridViewRow.Cells[this.dlgImportCSV.selectedColumnIndex].Value.ToString());
             }
 
             this.CheckDataGridDomains();
@@ -2496,8 +2442,6 @@ namespace BulkDomainWhois
 
             string text = null;
             string text2 = "";
-
-            DataGridViewCell dataGridViewCell = null;
 
             StreamWriter streamWriter = null;
 
@@ -2555,30 +2499,17 @@ namespace BulkDomainWhois
                 {
                     text2 = "";
 
-                    IEnumerator enumerator2 = dataGridViewRow.Cells.GetEnumerator();
-                    try
+                    foreach (DataGridViewCell dataGridViewCell in dataGridViewRow.Cells)
                     {
-                        while (enumerator2.MoveNext())
+                        if (dataGridViewCell.Value != null)
                         {
-                            dataGridViewCell = (DataGridViewCell)enumerator2.Current;
-
-                            if (dataGridViewCell.Value != null)
-                            {
-                                text2 = text2 + dataGridViewCell.Value;
-                            }
-
-                            // Column 7 (Age) is last, so no separator follows it.
-                            if (dataGridViewCell.ColumnIndex != 7)
-                            {
-                                text2 += text;
-                            }
+                            text2 = text2 + dataGridViewCell.Value;
                         }
-                    }
-                    finally
-                    {
-                        if (enumerator2 is IDisposable)
+
+                        // Column 7 (Age) is last, so no separator follows it.
+                        if (dataGridViewCell.ColumnIndex != 7)
                         {
-                            ((IDisposable)enumerator2).Dispose();
+                            text2 += text;
                         }
                     }
 
