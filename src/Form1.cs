@@ -1031,7 +1031,7 @@ namespace BulkDomainWhois
         /// </summary>
         public void StartCheckDomains()
         {
-            Thread thread = null;
+            Thread thread;
 
             this.PlusThreadCount();
             this.timeoutDic.Clear();
@@ -1066,36 +1066,29 @@ namespace BulkDomainWhois
         public string RawQuery(string query, string server, Domain domain)
         {
             TcpClient tcpClient = null;
-            Stream stream = null;
-            byte[] array = null;
-            byte[] array2 = null;
-            StringBuilder stringBuilder = null;
-            Encoding encoding = null;
-
-            string functionReturnValue = default;
-            int readBytes = 0;
+            int readBytes;
 
             // Port 43 is the standard WHOIS port. The query must end with CRLF for the server to
             // treat it as complete.
-            int port = 43; encoding = Encoding.ASCII;
+            int port = 43;
+            Encoding encoding = Encoding.ASCII;
 
             try
             {
                 tcpClient = new TcpClient(server, port);
-                stream = tcpClient.GetStream();
-                array = encoding.GetBytes(query + "\r\n");
-                stream.Write(array, 0, array.Length);
-                int num = 8192;
-                array2 = new byte[num];
-                stringBuilder = new StringBuilder();
+                Stream stream = tcpClient.GetStream();
+                byte[] request = encoding.GetBytes(query + "\r\n");
+                stream.Write(request, 0, request.Length);
+                byte[] buffer = new byte[8192];
+                StringBuilder stringBuilder = new StringBuilder();
 
                 // Reads until the server closes the connection and a read returns 0. CRLF is
                 // appended after every read, including that final empty one, so a successful
                 // result always ends with CRLF.
                 do
                 {
-                    readBytes = stream.Read(array2, 0, array2.Length);
-                    stringBuilder.Append(encoding.GetString(array2, 0, readBytes));
+                    readBytes = stream.Read(buffer, 0, buffer.Length);
+                    stringBuilder.Append(encoding.GetString(buffer, 0, readBytes));
                     stringBuilder.Append("\r\n");
                 }
                 while (readBytes > 0);
@@ -1111,8 +1104,7 @@ namespace BulkDomainWhois
                     if (string.IsNullOrEmpty((string)domain.Row.Cells[1].Value))
                     {
                         domain.Row.Cells[1].Value = ex.Message;
-                        Color color1 = Color.Red;
-                        domain.Row.Cells[1].Style.ForeColor = color1;
+                        domain.Row.Cells[1].Style.ForeColor = Color.Red;
                     }
                 });
             }
@@ -1124,8 +1116,7 @@ namespace BulkDomainWhois
                     tcpClient.Close();
                 }
             }
-            functionReturnValue = null;
-            return functionReturnValue;
+            return null;
         }
 
         /// <summary>
@@ -1144,10 +1135,9 @@ namespace BulkDomainWhois
                 // Picks one server at random from the zone's group to spread load. The group must
                 // exist and hold at least one item, or the indexing throws.
                 Random random = new Random();
-                string text = "";
                 string text2 = "";
                 ListViewItem listViewItem = this.dlgServers.listViewServers.Groups[domain.Zone].Items[random.Next(this.dlgServers.listViewServers.Groups[domain.Zone].Items.Count)];
-                text = listViewItem.Text;
+                string text = listViewItem.Text;
                 // A failed query gives no reply, so nothing below is found in it and the result is
                 // null.
                 string response = this.RawQuery("=" + domain.DomainName, text, domain) ?? "";
@@ -1195,19 +1185,16 @@ namespace BulkDomainWhois
         /// </summary>
         public string GetZone(string domain)
         {
-            string functionReturnValue = default;
-            Exception ex = null;
-            functionReturnValue = "";
+            string zone = "";
             try
             {
-                functionReturnValue = Regex.Match(domain, "\\.([a-z]{2,4}\\.[a-z]{2,4}|[a-z]{2,4})$", RegexOptions.IgnoreCase).Groups[1].Value;
+                zone = Regex.Match(domain, "\\.([a-z]{2,4}\\.[a-z]{2,4}|[a-z]{2,4})$", RegexOptions.IgnoreCase).Groups[1].Value;
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                ex = ex2;
                 MessageBox.Show(ex.Message);
             }
-            return functionReturnValue;
+            return zone;
         }
 
         /// <summary>
@@ -1250,8 +1237,7 @@ namespace BulkDomainWhois
                 binaryWriter = new BinaryWriter(fileStream);
                 binaryWriter.Write("bwp");
 
-                DateTime now = DateTime.Now;
-                binaryWriter.Write(now.ToFileTimeUtc());
+                binaryWriter.Write(DateTime.Now.ToFileTimeUtc());
                 binaryWriter.Write(this.dataGridView.Rows.Count);
 
                 foreach (DataGridViewRow row in this.dataGridView.Rows)
@@ -1445,8 +1431,7 @@ namespace BulkDomainWhois
         {
             if (this.iExcludedDomainCount != 0)
             {
-                int num = this.iExcludedDomainCount;
-                this.dlgUnsupportedZones.labelDomainCount.Text = num.ToString();
+                this.dlgUnsupportedZones.labelDomainCount.Text = this.iExcludedDomainCount.ToString();
                 this.dlgUnsupportedZones.textBoxZoneList.Text = "";
                 foreach (string current in this.colUnsupportedZones)
                 {
@@ -1589,17 +1574,15 @@ namespace BulkDomainWhois
                 this.InvokeWhileOpen(delegate
                 {
                     domain.Row.Cells[1].Value = "Demo version limited";
-                    Color color1 = Color.Red;
-                    domain.Row.Cells[1].Style.ForeColor = color1;
+                    domain.Row.Cells[1].Style.ForeColor = Color.Red;
                 });
                 return;
             }
 
             Random random = new Random();
-            string text = "";
             // A random server from the zone's group spreads queries across servers.
             ListViewItem listViewItem = this.dlgServers.listViewServers.Groups[domain.Zone].Items[random.Next(this.dlgServers.listViewServers.Groups[domain.Zone].Items.Count)];
-            text = listViewItem.Text;
+            string text = listViewItem.Text;
             Parser parser;
             // The second sub-item names the parser. When it is absent or empty, the ".ORG" parser
             // is used.
@@ -1658,7 +1641,7 @@ namespace BulkDomainWhois
         {
             bool flag = true;
             string text = obj as string;
-            TimeSpan timeSpan = TimeSpan.FromSeconds((double)(int)this.dlgSettings.dictTimeOutZones[text]);
+            TimeSpan timeSpan = TimeSpan.FromSeconds((int)this.dlgSettings.dictTimeOutZones[text]);
             // The first server in the group is the key shared between zones, so zones listing the
             // same first server wait for one another.
             string text2 = this.dlgServers.listViewServers.Groups[text].Items[0].Text;
@@ -1853,18 +1836,15 @@ namespace BulkDomainWhois
         /// </summary>
         public int CalculateDaysLeft(DateTime dt)
         {
-            DateTime now = DateTime.Now;
-            return (dt - now).Days;
+            return (dt - DateTime.Now).Days;
         }
 
         /// <summary>
-        /// Whole years, using 365-day years. The integer division happens before Floor, so 800 days
-        /// gives 2 and 364 days gives 0.
+        /// Whole years, using 365-day years, truncated: 800 days gives 2 and 364 days gives 0.
         /// </summary>
         public int CalculateAge(DateTime dt)
         {
-            TimeSpan timeSpan = DateTime.Now - dt;
-            return (int)Math.Floor((double)(timeSpan.Days / 365));
+            return (DateTime.Now - dt).Days / 365;
         }
 
         /// <summary>
@@ -1876,12 +1856,9 @@ namespace BulkDomainWhois
         {
             Dictionary<string, Domain>[] array = new Dictionary<string, Domain>[num];
 
-            int i = 0;
-
-            while (i < num)
+            for (int i = 0; i < num; i++)
             {
                 array[i] = new Dictionary<string, Domain>();
-                i += 1;
             }
 
             int num3 = 0;
@@ -1889,7 +1866,7 @@ namespace BulkDomainWhois
             foreach (Domain domain in dic.Values)
             {
                 array[num3].Add(domain.DomainName, domain);
-                num3 += 1;
+                num3++;
 
                 if (num3 >= num)
                 {
@@ -1930,8 +1907,7 @@ namespace BulkDomainWhois
 
             for (int i = 0; i < num; i++)
             {
-                var lines = this.dlgAddDomains.textBoxAddDomains.Lines;
-                string text = lines[i].Trim();
+                string text = this.dlgAddDomains.textBoxAddDomains.Lines[i].Trim();
 
                 if (!string.IsNullOrEmpty(text))
                 {
@@ -1939,7 +1915,7 @@ namespace BulkDomainWhois
 
                     // Updates the progress bar every 100 lines, and only on lines that are not
                     // blank.
-                    if (Math.IEEERemainder((double)i, 100d) == 0d)
+                    if (i % 100 == 0)
                     {
                         this.TickProgressWindow(i);
                     }
@@ -2224,11 +2200,9 @@ namespace BulkDomainWhois
 
         private unsafe void OnOpenTextFile(object sender, EventArgs e)
         {
-            string text = null;
+            string text;
 
             StreamReader streamReader = null;
-
-            Exception ex = null;
 
             if (this.openFileDialogDomainsText.ShowDialog() == DialogResult.Cancel)
             {
@@ -2243,7 +2217,6 @@ namespace BulkDomainWhois
             try
             {
                 streamReader = new StreamReader(this.openFileDialogDomainsText.FileName);
-                text = "";
 
                 // Each line is trimmed, and blank lines are skipped, as Add skips them.
                 while ((text = streamReader.ReadLine()) != null)
@@ -2255,9 +2228,8 @@ namespace BulkDomainWhois
                 }
                 streamReader.Close();
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                ex = ex2;
                 MessageBox.Show(ex.Message);
             }
             finally
@@ -2348,7 +2320,7 @@ namespace BulkDomainWhois
 
                 num++;
 
-                if (Math.IEEERemainder((double)num, 100d) == 0d)
+                if (num % 100 == 0)
                 {
                     this.TickProgressWindow(num);
                 }
@@ -2439,13 +2411,10 @@ namespace BulkDomainWhois
 
         private unsafe void OnExportCSV(object sender, EventArgs e)
         {
-
-            string text = null;
-            string text2 = "";
+            string text;
+            string text2;
 
             StreamWriter streamWriter = null;
-
-            Exception ex = null;
 
             if (this.dlgExportCSV.ShowDialog() == DialogResult.Cancel)
             {
@@ -2474,26 +2443,8 @@ namespace BulkDomainWhois
 
                 if (this.dlgExportCSV.checkBoxIncludeHeader.Checked)
                 {
-                    streamWriter.WriteLine(string.Concat(new string[]
-                    {
-                        "Domain",
-                        text,
-                        "Status",
-                        text,
-                        "Whois Server",
-                        text,
-                        "Creation Date",
-                        text,
-                        "Expiration Date",
-                        text,
-                        "Last Updated",
-                        text,
-                        "Deys Left",
-                        text,
-                        "Age"
-                    }));
+                    streamWriter.WriteLine("Domain" + text + "Status" + text + "Whois Server" + text + "Creation Date" + text + "Expiration Date" + text + "Last Updated" + text + "Deys Left" + text + "Age");
                 }
-
 
                 foreach (DataGridViewRow dataGridViewRow in this.dataGridView.Rows)
                 {
@@ -2518,9 +2469,8 @@ namespace BulkDomainWhois
 
                 streamWriter.Close();
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                ex = ex2;
                 MessageBox.Show(ex.Message);
             }
             finally
