@@ -1036,14 +1036,14 @@ namespace BulkDomainWhois
             this.PlusThreadCount();
             this.timeoutDic.Clear();
 
-            foreach (string item in this.mainDic.Keys)
+            foreach (string zone in this.mainDic.Keys)
             {
                 while (Form1.workinThreadCount > 20)
                 {
                     Thread.Sleep(1000);
                 }
 
-                if (this.dlgSettings.dictTimeOutZones.Contains(item))
+                if (this.dlgSettings.dictTimeOutZones.Contains(zone))
                 {
                     thread = new Thread(this.ProcessPerZoneWithTimeout);
                 }
@@ -1053,7 +1053,7 @@ namespace BulkDomainWhois
                 }
 
                 this.PlusThreadCount();
-                thread.Start(item);
+                thread.Start(zone);
             }
 
             this.MinusThreadCount();
@@ -1135,12 +1135,12 @@ namespace BulkDomainWhois
                 // Picks one server at random from the zone's group to spread load. The group must
                 // exist and hold at least one item, or the indexing throws.
                 Random random = new Random();
-                string text2 = "";
+                string referralServer = "";
                 ListViewItem listViewItem = this.dlgServers.listViewServers.Groups[domain.Zone].Items[random.Next(this.dlgServers.listViewServers.Groups[domain.Zone].Items.Count)];
-                string text = listViewItem.Text;
+                string server = listViewItem.Text;
                 // A failed query gives no reply, so nothing below is found in it and the result is
                 // null.
-                string response = this.RawQuery("=" + domain.DomainName, text, domain) ?? "";
+                string response = this.RawQuery("=" + domain.DomainName, server, domain) ?? "";
                 // Each match is one record running from "Server Name" to "Referral URL".
                 // Singleline lets the match cross line breaks.
                 MatchCollection matchCollection = Regex.Matches(response, "Server Name.*?Referral URL", RegexOptions.Singleline);
@@ -1152,13 +1152,13 @@ namespace BulkDomainWhois
                     // lowercase for a match.
                     if (Regex.Match(matchCollection[i].Groups[0].Value, "Server Name: (.*?)\\n").Groups[1].Value.ToLower() == domain.DomainName)
                     {
-                        text2 = Regex.Match(matchCollection[i].Groups[0].Value, "Whois Server: (.*?)\\n").Groups[1].Value;
+                        referralServer = Regex.Match(matchCollection[i].Groups[0].Value, "Whois Server: (.*?)\\n").Groups[1].Value;
                         break;
                     }
                 }
                 // No referral was found. Falls back to the record block starting at "Domain Name:
                 // <name>" and ending at the first run of blank lines, or null if there is none.
-                if (string.IsNullOrEmpty(text2))
+                if (string.IsNullOrEmpty(referralServer))
                 {
                     if (Regex.IsMatch(response, "Domain Name: " + domain.DomainName + "\\n.*?\\n+\\n+", RegexOptions.IgnoreCase | RegexOptions.Singleline))
                     {
@@ -1172,7 +1172,7 @@ namespace BulkDomainWhois
                 else
                 {
                     // The referred server is queried with the bare name, without the "=" prefix.
-                    result = this.RawQuery(domain.DomainName, text2, domain);
+                    result = this.RawQuery(domain.DomainName, referralServer, domain);
                 }
             }
             return result;
@@ -1433,9 +1433,9 @@ namespace BulkDomainWhois
             {
                 this.dlgUnsupportedZones.labelDomainCount.Text = this.iExcludedDomainCount.ToString();
                 this.dlgUnsupportedZones.textBoxZoneList.Text = "";
-                foreach (string current in this.colUnsupportedZones)
+                foreach (string zone in this.colUnsupportedZones)
                 {
-                    this.dlgUnsupportedZones.textBoxZoneList.Text = this.dlgUnsupportedZones.textBoxZoneList.Text + current + "\r\n";
+                    this.dlgUnsupportedZones.textBoxZoneList.Text = this.dlgUnsupportedZones.textBoxZoneList.Text + zone + "\r\n";
                 }
 
                 this.dlgUnsupportedZones.ShowDialog();
@@ -1474,44 +1474,44 @@ namespace BulkDomainWhois
         /// </summary>
         public int AddDomain(string domain)
         {
-            Domain domain2 = new Domain();
-            domain2.DomainName = domain;
+            Domain newDomain = new Domain();
+            newDomain.DomainName = domain;
 
-            if (this.dlgServers.listViewServers.Groups[domain2.Zone] == null)
+            if (this.dlgServers.listViewServers.Groups[newDomain.Zone] == null)
             {
                 this.iExcludedDomainCount++;
 
                 // Each unsupported zone is listed once, however many names use it.
-                if (!this.colUnsupportedZones.Contains(domain2.Zone))
+                if (!this.colUnsupportedZones.Contains(newDomain.Zone))
                 {
-                    this.colUnsupportedZones.Add(domain2.Zone);
+                    this.colUnsupportedZones.Add(newDomain.Zone);
                 }
 
                 return -1;
             }
 
-            if (this.mainDic.ContainsKey(domain2.Zone))
+            if (this.mainDic.ContainsKey(newDomain.Zone))
             {
-                if (this.mainDic[domain2.Zone].ContainsKey(domain2.DomainName))
+                if (this.mainDic[newDomain.Zone].ContainsKey(newDomain.DomainName))
                 {
                     return -1;
                 }
 
-                this.mainDic[domain2.Zone].Add(domain2.DomainName, domain2);
+                this.mainDic[newDomain.Zone].Add(newDomain.DomainName, newDomain);
             }
             else
             {
                 Dictionary<string, Domain> dictionary = new Dictionary<string, Domain>();
-                dictionary.Add(domain2.DomainName, domain2);
-                this.mainDic.Add(domain2.Zone, dictionary);
+                dictionary.Add(newDomain.DomainName, newDomain);
+                this.mainDic.Add(newDomain.Zone, dictionary);
             }
 
-            int num = this.dataGridView.Rows.Add();
-            this.dataGridView.Rows[num].Cells[0].Value = domain2.DomainName;
+            int index = this.dataGridView.Rows.Add();
+            this.dataGridView.Rows[index].Cells[0].Value = newDomain.DomainName;
             // Domain keeps its grid row, so a check writes its results into it on the window's thread.
-            domain2.Row = this.dataGridView.Rows[num];
+            newDomain.Row = this.dataGridView.Rows[index];
             this.bChanged = true;
-            return num;
+            return index;
         }
 
         /// <summary>
@@ -1582,7 +1582,7 @@ namespace BulkDomainWhois
             Random random = new Random();
             // A random server from the zone's group spreads queries across servers.
             ListViewItem listViewItem = this.dlgServers.listViewServers.Groups[domain.Zone].Items[random.Next(this.dlgServers.listViewServers.Groups[domain.Zone].Items.Count)];
-            string text = listViewItem.Text;
+            string server = listViewItem.Text;
             Parser parser;
             // The second sub-item names the parser. When it is absent or empty, the ".ORG" parser
             // is used.
@@ -1595,20 +1595,20 @@ namespace BulkDomainWhois
                 parser = this.dlgServers.parserDic[".ORG"];
             }
 
-            string text2 = this.RawQuery(this.GetQueryPrefix(domain.Zone) + domain.DomainName, text, domain);
-            if (Parser.IsShortDomain(text2))
+            string reply = this.RawQuery(this.GetQueryPrefix(domain.Zone) + domain.DomainName, server, domain);
+            if (Parser.IsShortDomain(reply))
             {
-                text2 = this.ProcessShortDomain(domain, parser);
+                reply = this.ProcessShortDomain(domain, parser);
             }
 
             // A failed query or an empty short-domain lookup leaves the row as RawQuery left it
             // and does not mark the project changed.
-            if (string.IsNullOrEmpty(text2))
+            if (string.IsNullOrEmpty(reply))
             {
                 return;
             }
 
-            this.InvokeWhileOpen(delegate { this.ProcessResults(domain, text2, parser); });
+            this.InvokeWhileOpen(delegate { this.ProcessResults(domain, reply, parser); });
             this.bChanged = true;
         }
 
@@ -1620,13 +1620,13 @@ namespace BulkDomainWhois
         public void ProcessPerZone(object obj)
         {
             string zone = obj as string;
-            int num = (int)this.dlgSettings.numericUpDownThreadsPerZone.Value;
-            Dictionary<string, Domain>[] array = this.SplitDictionary(this.mainDic[zone], num);
-            for (int i = 0; i < num; i++)
+            int threadsPerZone = (int)this.dlgSettings.numericUpDownThreadsPerZone.Value;
+            Dictionary<string, Domain>[] slices = this.SplitDictionary(this.mainDic[zone], threadsPerZone);
+            for (int i = 0; i < threadsPerZone; i++)
             {
                 Thread thread = new Thread(this.ProcessDomainDictionary);
                 this.PlusThreadCount();
-                thread.Start(array[i]);
+                thread.Start(slices[i]);
             }
 
             this.MinusThreadCount();
@@ -1639,45 +1639,45 @@ namespace BulkDomainWhois
         /// </summary>
         public void ProcessPerZoneWithTimeout(object obj)
         {
-            bool flag = true;
-            string text = obj as string;
-            TimeSpan timeSpan = TimeSpan.FromSeconds((int)this.dlgSettings.dictTimeOutZones[text]);
+            bool skipPause = true;
+            string zone = obj as string;
+            TimeSpan pause = TimeSpan.FromSeconds((int)this.dlgSettings.dictTimeOutZones[zone]);
             // The first server in the group is the key shared between zones, so zones listing the
             // same first server wait for one another.
-            string text2 = this.dlgServers.listViewServers.Groups[text].Items[0].Text;
+            string server = this.dlgServers.listViewServers.Groups[zone].Items[0].Text;
 
             // Polls every two seconds while another zone holds this server. The lock, let go
             // while waiting, makes the test and the claim below one step for each zone.
             Monitor.Enter(this.timeoutDic);
-            while (this.timeoutDic.ContainsKey(text2) && this.timeoutDic[text2])
+            while (this.timeoutDic.ContainsKey(server) && this.timeoutDic[server])
             {
                 Monitor.Wait(this.timeoutDic, 2000);
             }
 
-            // flag stays true only the first time a server key is seen. When the key was used
+            // skipPause stays true only the first time a server key is seen. When the key was used
             // before, the pause also runs before the first query, so the gap after the previous
             // zone is kept.
-            if (!this.timeoutDic.ContainsKey(text2))
+            if (!this.timeoutDic.ContainsKey(server))
             {
-                this.timeoutDic.Add(text2, true);
+                this.timeoutDic.Add(server, true);
             }
             else
             {
-                this.timeoutDic[text2] = true;
-                flag = false;
+                this.timeoutDic[server] = true;
+                skipPause = false;
             }
 
             Monitor.Exit(this.timeoutDic);
 
-            foreach (Domain current2 in this.mainDic[text].Values)
+            foreach (Domain domain in this.mainDic[zone].Values)
             {
-                if (!flag)
+                if (!skipPause)
                 {
-                    Thread.Sleep(timeSpan);
+                    Thread.Sleep(pause);
                 }
                 else
                 {
-                    flag = false;
+                    skipPause = false;
                 }
 
                 if (this.bStop)
@@ -1685,13 +1685,13 @@ namespace BulkDomainWhois
                     break;
                 }
 
-                this.ProcessDomain(current2);
+                this.ProcessDomain(domain);
             }
 
             // Releases the server so a waiting zone can proceed.
             lock (this.timeoutDic)
             {
-                this.timeoutDic[text2] = false;
+                this.timeoutDic[server] = false;
             }
             this.MinusThreadCount();
         }
@@ -1848,33 +1848,33 @@ namespace BulkDomainWhois
         }
 
         /// <summary>
-        /// Deals domains round-robin into num dictionaries. For example, five domains with num = 2
-        /// give sizes 3 and 2. num must be at least 1. With more slots than domains, the extra
-        /// dictionaries stay empty.
+        /// Deals domains round-robin into count dictionaries. For example, five domains with
+        /// count = 2 give sizes 3 and 2. count must be at least 1. With more slots than domains,
+        /// the extra dictionaries stay empty.
         /// </summary>
-        public Dictionary<string, Domain>[] SplitDictionary(Dictionary<string, Domain> dic, int num)
+        public Dictionary<string, Domain>[] SplitDictionary(Dictionary<string, Domain> dic, int count)
         {
-            Dictionary<string, Domain>[] array = new Dictionary<string, Domain>[num];
+            Dictionary<string, Domain>[] slices = new Dictionary<string, Domain>[count];
 
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < count; i++)
             {
-                array[i] = new Dictionary<string, Domain>();
+                slices[i] = new Dictionary<string, Domain>();
             }
 
-            int num3 = 0;
+            int slot = 0;
 
             foreach (Domain domain in dic.Values)
             {
-                array[num3].Add(domain.DomainName, domain);
-                num3++;
+                slices[slot].Add(domain.DomainName, domain);
+                slot++;
 
-                if (num3 >= num)
+                if (slot >= count)
                 {
-                    num3 = 0;
+                    slot = 0;
                 }
             }
 
-            return array;
+            return slices;
         }
 
         private void OnClickAdd(object sender, EventArgs e)
@@ -1887,11 +1887,11 @@ namespace BulkDomainWhois
             }
 
             // In demo mode only the first 20 lines are taken. Blank lines count toward that limit.
-            int num;
+            int count;
 
             if (!Protection.Registered && this.dlgAddDomains.textBoxAddDomains.Lines.Length > 20)
             {
-                num = 20;
+                count = 20;
 
                 if (MessageBox.Show("In the demo version you can add only 20 domain names.\r\nDo you want to register application and get access to all of its features?", Globals.AppName, MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
@@ -1900,18 +1900,18 @@ namespace BulkDomainWhois
             }
             else
             {
-                num = this.dlgAddDomains.textBoxAddDomains.Lines.Length;
+                count = this.dlgAddDomains.textBoxAddDomains.Lines.Length;
             }
 
-            this.ShowProgressWindow("Adding domain names...", num);
+            this.ShowProgressWindow("Adding domain names...", count);
 
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < count; i++)
             {
-                string text = this.dlgAddDomains.textBoxAddDomains.Lines[i].Trim();
+                string line = this.dlgAddDomains.textBoxAddDomains.Lines[i].Trim();
 
-                if (!string.IsNullOrEmpty(text))
+                if (!string.IsNullOrEmpty(line))
                 {
-                    this.AddDomain(text);
+                    this.AddDomain(line);
 
                     // Updates the progress bar every 100 lines, and only on lines that are not
                     // blank.
@@ -2140,11 +2140,11 @@ namespace BulkDomainWhois
                 // unsupported zones are skipped.
                 for (int i = 0; i < this.dlgCheckAllZones.textBoxGenerated.Lines.Length; i++)
                 {
-                    string text = this.dlgCheckAllZones.textBoxGenerated.Lines[i];
+                    string line = this.dlgCheckAllZones.textBoxGenerated.Lines[i];
 
-                    if (!string.IsNullOrEmpty(text))
+                    if (!string.IsNullOrEmpty(line))
                     {
-                        this.AddDomain(text);
+                        this.AddDomain(line);
                     }
                 }
             }
@@ -2162,12 +2162,12 @@ namespace BulkDomainWhois
                 return;
             }
 
-            int num;
+            int count;
 
             // The demo limit takes only the first 20 rows of the import.
             if (!Protection.Registered && this.dlgImportFromInternet.dataGridView.Rows.Count > 20)
             {
-                num = 20;
+                count = 20;
 
                 if (MessageBox.Show("In the demo version you can add only 20 domain names.\r\nDo you want to register application and get access to all of its features?", Globals.AppName, MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
@@ -2176,10 +2176,10 @@ namespace BulkDomainWhois
             }
             else
             {
-                num = this.dlgImportFromInternet.dataGridView.Rows.Count;
+                count = this.dlgImportFromInternet.dataGridView.Rows.Count;
             }
 
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < count; i++)
             {
                 this.AddDomain(this.dlgImportFromInternet.dataGridView.Rows[i].Cells[0].Value.ToString());
             }
@@ -2200,7 +2200,7 @@ namespace BulkDomainWhois
 
         private unsafe void OnOpenTextFile(object sender, EventArgs e)
         {
-            string text;
+            string line;
 
             StreamReader streamReader = null;
 
@@ -2219,11 +2219,11 @@ namespace BulkDomainWhois
                 streamReader = new StreamReader(this.openFileDialogDomainsText.FileName);
 
                 // Each line is trimmed, and blank lines are skipped, as Add skips them.
-                while ((text = streamReader.ReadLine()) != null)
+                while ((line = streamReader.ReadLine()) != null)
                 {
-                    if (!string.IsNullOrEmpty(text.Trim()))
+                    if (!string.IsNullOrEmpty(line.Trim()))
                     {
-                        this.AddDomain(text.Trim());
+                        this.AddDomain(line.Trim());
                     }
                 }
                 streamReader.Close();
@@ -2254,8 +2254,8 @@ namespace BulkDomainWhois
                 return;
             }
 
-            bool flag = string.IsNullOrEmpty(this.textBoxDomainFilter.Text);
-            string text = this.textBoxDomainFilter.Text;
+            bool noNameFilter = string.IsNullOrEmpty(this.textBoxDomainFilter.Text);
+            string nameFilter = this.textBoxDomainFilter.Text;
             bool potentialExpired = this.checkBoxPotentialExpired.Checked;
             bool daysLeftEnabled = this.checkBoxDeysLeft.Checked;
             bool ageEnabled = this.checkBoxAge.Checked;
@@ -2263,16 +2263,16 @@ namespace BulkDomainWhois
             int age = (int)this.numericUpDownAge.Value;
             DateTime now = DateTime.Now;
             // The one-year cut-off is shared by the update and creation date rules.
-            DateTime dateTime = now.AddYears(-1);
+            DateTime yearAgo = now.AddYears(-1);
             this.ShowProgressWindow("Filtering...", this.dataGridView.Rows.Count);
 
-            int num = 0;
+            int rowsDone = 0;
             foreach (DataGridViewRow dataGridViewRow in this.dataGridView.Rows)
             {
                 dataGridViewRow.Visible = true;
 
                 // The name filter is case-sensitive.
-                if (!flag && !dataGridViewRow.Cells[0].Value.ToString().Contains(text))
+                if (!noNameFilter && !dataGridViewRow.Cells[0].Value.ToString().Contains(nameFilter))
                 {
                     dataGridViewRow.Visible = false;
                 }
@@ -2287,11 +2287,11 @@ namespace BulkDomainWhois
                     {
                         dataGridViewRow.Visible = false;
                     }
-                    else if (dataGridViewRow.Cells[4].Value == null && dataGridViewRow.Cells[5].Value != null && (DateTime)dataGridViewRow.Cells[5].Value > dateTime)
+                    else if (dataGridViewRow.Cells[4].Value == null && dataGridViewRow.Cells[5].Value != null && (DateTime)dataGridViewRow.Cells[5].Value > yearAgo)
                     {
                         dataGridViewRow.Visible = false;
                     }
-                    else if (dataGridViewRow.Cells[4].Value == null && dataGridViewRow.Cells[5].Value == null && dataGridViewRow.Cells[3].Value != null && (DateTime)dataGridViewRow.Cells[3].Value > dateTime)
+                    else if (dataGridViewRow.Cells[4].Value == null && dataGridViewRow.Cells[5].Value == null && dataGridViewRow.Cells[3].Value != null && (DateTime)dataGridViewRow.Cells[3].Value > yearAgo)
                     {
                         dataGridViewRow.Visible = false;
                     }
@@ -2318,11 +2318,11 @@ namespace BulkDomainWhois
                     dataGridViewRow.Visible = false;
                 }
 
-                num++;
+                rowsDone++;
 
-                if (num % 100 == 0)
+                if (rowsDone % 100 == 0)
                 {
-                    this.TickProgressWindow(num);
+                    this.TickProgressWindow(rowsDone);
                 }
             }
 
@@ -2411,8 +2411,8 @@ namespace BulkDomainWhois
 
         private unsafe void OnExportCSV(object sender, EventArgs e)
         {
-            string text;
-            string text2;
+            string separator;
+            string line;
 
             StreamWriter streamWriter = null;
 
@@ -2436,35 +2436,35 @@ namespace BulkDomainWhois
 
             // The separator is used as typed. Values are not quoted, so a value containing the
             // separator breaks that row's columns.
-            text = this.dlgExportCSV.textBoxSeparator.Text;
+            separator = this.dlgExportCSV.textBoxSeparator.Text;
             try
             {
                 streamWriter = new StreamWriter(this.exportFileDialog.FileName);
 
                 if (this.dlgExportCSV.checkBoxIncludeHeader.Checked)
                 {
-                    streamWriter.WriteLine("Domain" + text + "Status" + text + "Whois Server" + text + "Creation Date" + text + "Expiration Date" + text + "Last Updated" + text + "Deys Left" + text + "Age");
+                    streamWriter.WriteLine("Domain" + separator + "Status" + separator + "Whois Server" + separator + "Creation Date" + separator + "Expiration Date" + separator + "Last Updated" + separator + "Deys Left" + separator + "Age");
                 }
 
                 foreach (DataGridViewRow dataGridViewRow in this.dataGridView.Rows)
                 {
-                    text2 = "";
+                    line = "";
 
                     foreach (DataGridViewCell dataGridViewCell in dataGridViewRow.Cells)
                     {
                         if (dataGridViewCell.Value != null)
                         {
-                            text2 = text2 + dataGridViewCell.Value;
+                            line = line + dataGridViewCell.Value;
                         }
 
                         // Column 7 (Age) is last, so no separator follows it.
                         if (dataGridViewCell.ColumnIndex != 7)
                         {
-                            text2 += text;
+                            line += separator;
                         }
                     }
 
-                    streamWriter.WriteLine(text2);
+                    streamWriter.WriteLine(line);
                 }
 
                 streamWriter.Close();
