@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
@@ -196,8 +195,7 @@ namespace BulkDomainWhois
 
 		private void OnKeywordLeave(object sender, EventArgs e)
 		{
-			// A match means invalid, so the valid path is the non-matching one.
-			if (CheckAllZones.validReg.IsMatch(this.textBoxKeyword.Text))
+			if (CheckAllZones.invalidKeywordReg.IsMatch(this.textBoxKeyword.Text))
 			{
 				MessageBox.Show("Invalid character(s) in keyword. \r\n The domain name can contain any letter, numbers between 0 and 9, and the symbol \"-\"");
 				this.textBoxKeyword.ForeColor = Color.Red;
@@ -212,7 +210,7 @@ namespace BulkDomainWhois
 		/// or a hyphen at either end. IgnoreCase admits uppercase; an empty keyword matches
 		/// nothing.
 		/// </summary>
-		public static Regex validReg = new Regex("[^a-z0-9\\-]|^\\-|\\-$", RegexOptions.IgnoreCase);
+		public static Regex invalidKeywordReg = new Regex("[^a-z0-9\\-]|^\\-|\\-$", RegexOptions.IgnoreCase);
 
 		private Label label1;
 
