@@ -33,11 +33,7 @@ namespace BulkDomainWhois
             {
                 if (components != null)
                 {
-                    System.ComponentModel.IContainer icontainer = components;
-                    if (icontainer != null)
-                    {
-                        icontainer.Dispose();
-                    }
+                    components.Dispose();
                 }
             }
             finally
