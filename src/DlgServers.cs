@@ -55,6 +55,15 @@ namespace BulkDomainWhois
 			// Parsers load after the servers, and their names fill the editor's combo box.
 			parserDic = Parser.LoadParsers();
 			dlgServerEditor = new DlgServerEditor();
+			ShowParsers();
+		}
+
+		/// <summary>
+		/// Lists the names of the loaded parsers in the server editor's empty combo box, and hands
+		/// the parsers to its test dialog.
+		/// </summary>
+		private void ShowParsers()
+		{
 			foreach (string s in parserDic.Keys)
 				dlgServerEditor.comboBoxParsers.Items.Add(s);
 			// This index needs at least one parser. With an empty dictionary, setting it throws.
@@ -711,10 +720,7 @@ namespace BulkDomainWhois
 			parserDic =  Parser.LoadParsers();
 			// The editor lists the imported names, as the constructor lists the loaded ones.
 			dlgServerEditor.comboBoxParsers.Items.Clear();
-			foreach (string s in parserDic.Keys)
-				dlgServerEditor.comboBoxParsers.Items.Add(s);
-			dlgServerEditor.comboBoxParsers.SelectedIndex = 0;
-			dlgServerEditor.dlgTestParser.parserDic = parserDic;
+			ShowParsers();
 			MessageBox.Show("Parsers file has been imported.");
 		}
 	}
